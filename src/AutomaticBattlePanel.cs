@@ -2,11 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using CSV;
 
-/// <summary>
-/// Receives the number of battles the player confirmed; invoked at most once per click of the
-/// confirm button.
-/// </summary>
-public delegate void AutomaticBattleDelegate(int Num);
 
 /// <summary>
 /// Dialog for picking how many automatic battles to run for one event, capped by the race model's

@@ -342,7 +342,7 @@ public class PetAI : MonoBehaviour
     #region 更新
     void UpdateHp()
     {
-        transform.FindChild("Hp/Image").GetComponent<Image>().fillAmount = (ThisPet.Hp * 1f / ThisPet.MaxHp);
+        transform.FindChild("Hp/Image").GetComponent<UnityEngine.UI.Image>().fillAmount = (ThisPet.Hp * 1f / ThisPet.MaxHp);
         // The IsDead flag stops Destroy from being requested more than once in the same frame.
         if (ThisPet.Hp <= 0 && IsDead == false)
         {

@@ -6,11 +6,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 
-/// <summary>
-/// Callback argument is true only when the capture item was accepted for use on this map;
-/// UseSpecialProp calls it before the capture prompt is shown.
-/// </summary>
-public delegate void UseSpecialPropDelegate (bool IsUse);
 //场景地图
 public class SceneMapPanel : MonoBehaviour {
 

@@ -2,11 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using CSV;
 
-/// <summary>
-/// Receives true when the player confirms and false when the player cancels; either way the panel
-/// then closes itself.
-/// </summary>
-public delegate void SecondaryConfirmationDelegate(bool b);
 
 public class SecondaryConfirmationPanel : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using CSV;
-using CD;
 
 public class SharePetPanel : MonoBehaviour
 {

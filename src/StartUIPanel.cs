@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ICSharpCode.SharpZipLib.GZip;
 using System;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 using CSV;
 using UnityEngine;

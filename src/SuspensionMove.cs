@@ -1,6 +1,5 @@
 using UnityEngine;
 
-public delegate void SuspensionMoveDelegate();
 
 /// <summary>
 /// Floating notice that rises to a slot set by its object name, waits, then reports back; it

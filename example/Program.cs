@@ -1,0 +1,178 @@
+using System;
+using System.IO;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Example
+{
+    /// <summary>
+    /// The start: does the host's part. It builds the scene as the game's one scene held it, then runs
+    /// the player loop on commands read one a line (click, type, key, wait, show, quit).
+    /// </summary>
+    public static class GameStart
+    {
+        // The panels that the scene held from the start, in their order under the Canvas.
+        static readonly string[] ScenePanels = { "PlayerHandPanel", "WeatherEffectPanel", "AudioPanel", "GameHintPanel", "GuidePanel" };
+        // The scripts on the scene object that code reaches through their Me.
+        static readonly string[] SceneScripts = { "TimeSchedule", "ListenMouseClick", "Android_MI", "Android_Oppo", "Android_Vivo", "Android_YYB", "MainApp" };
+
+        public static int Main(string[] args)
+        {
+            Configure(args);
+            BuildScene();
+            Run(Console.In, Console.Out);
+            return 0;
+        }
+
+        /// <summary>Settings from the command line or the environment: --saves DIR, --platform NAME, --data DIR.</summary>
+        public static void Configure(string[] args)
+        {
+            string saves = Environment.GetEnvironmentVariable("GAME_SAVES");
+            string platform = Environment.GetEnvironmentVariable("GAME_PLATFORM");
+            string data = Environment.GetEnvironmentVariable("GAME_DATA");
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                if (args[i] == "--saves") saves = args[i + 1];
+                else if (args[i] == "--platform") platform = args[i + 1];
+                else if (args[i] == "--data") data = args[i + 1];
+            }
+            if (!string.IsNullOrEmpty(saves)) Application.persistentDataPath = Path.GetFullPath(saves);
+            if (!string.IsNullOrEmpty(platform)) Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), platform);
+            Application.dataPath = !string.IsNullOrEmpty(data) ? Path.GetFullPath(data) : FindDataFolder();
+            Directory.CreateDirectory(Application.persistentDataPath);
+        }
+
+        /// <summary>The folder holding Resources/, looked for upwards from the program.</summary>
+        static string FindDataFolder()
+        {
+            for (string dir = AppDomain.CurrentDomain.BaseDirectory; dir != null; dir = Path.GetDirectoryName(dir))
+                if (Directory.Exists(Path.Combine(dir, "Resources"))) return dir;
+            return Directory.GetCurrentDirectory();
+        }
+
+        public static void BuildScene()
+        {
+            new GameObject("Main Camera").AddComponent<Camera>();
+            new GameObject("EventSystem").AddComponent<EventSystem>();
+            GameObject canvas = new GameObject("Canvas");
+            canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1334, 750);
+            foreach (string name in ScenePanels)
+            {
+                GameObject panel = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UIPanel/" + name), canvas.transform);
+                panel.name = name;
+            }
+            GameObject main = new GameObject("Main");
+            foreach (string name in SceneScripts)
+            {
+                Type script = typeof(CSVManager).Assembly.GetType(name);
+                if (script != null) main.AddComponent(script);
+            }
+            EngineHost.Frame();
+        }
+
+        /// <summary>Runs the commands until quit or the end of the input, then sends OnApplicationQuit.</summary>
+        public static void Run(TextReader input, TextWriter output)
+        {
+            string line;
+            while (!Application.isQuitting && (line = input.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                int space = line.IndexOf(' ');
+                string command = space < 0 ? line : line.Substring(0, space);
+                string rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+                if (command == "quit") break;
+                try
+                {
+                    Execute(command, rest, output);
+                }
+                catch (Exception e)
+                {
+                    output.WriteLine("! " + e.Message);
+                }
+            }
+            EngineHost.Quit();
+        }
+
+        static void Execute(string command, string rest, TextWriter output)
+        {
+            switch (command)
+            {
+                case "click":
+                    Click(Locate(rest));
+                    break;
+                case "type":
+                    int space = rest.IndexOf(' ');
+                    string path = space < 0 ? rest : rest.Substring(0, space);
+                    string text = space < 0 ? "" : rest.Substring(space + 1);
+                    InputField field = Locate(path).GetComponent<InputField>();
+                    field.text = text;
+                    field.onEndEdit.Invoke(text);
+                    EngineHost.Frame();
+                    break;
+                case "key":
+                    Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), rest));
+                    EngineHost.Frame();
+                    break;
+                case "wait":
+                    Wait(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture));
+                    break;
+                case "show":
+                    output.Write(Show());
+                    break;
+                default:
+                    throw new ArgumentException("unknown command " + command);
+            }
+        }
+
+        public static void Wait(float seconds)
+        {
+            int fps = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
+            int frames = (int)Math.Ceiling(seconds * fps);
+            for (int i = 0; i < frames && !Application.isQuitting; i++) EngineHost.Frame();
+        }
+
+        /// <summary>An active object by its path from a root; below a placeholder a missing part is made.</summary>
+        public static GameObject Locate(string path)
+        {
+            int slash = path.IndexOf('/');
+            GameObject root = GameObject.Find(slash < 0 ? path : path.Substring(0, slash));
+            Transform found = root == null ? null : slash < 0 ? root.transform : root.transform.Find(path.Substring(slash + 1));
+            if (found == null || !found.gameObject.activeInHierarchy) throw new ArgumentException("no active object " + path);
+            return found.gameObject;
+        }
+
+        /// <summary>A press and release on the object: its pointer handlers, then a frame for the scripts that read the mouse.</summary>
+        public static void Click(GameObject target)
+        {
+            PointerEventData data = new PointerEventData { pointerPress = target };
+            Input.Press(KeyCode.Mouse0);
+            EventSystem.current.Press(target);
+            foreach (IPointerDownHandler h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+            foreach (IPointerUpHandler h in target.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
+            foreach (IPointerClickHandler h in target.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
+            EngineHost.Frame();
+        }
+
+        /// <summary>Every active object under the Canvas, indented, with the text of its Text.</summary>
+        public static string Show()
+        {
+            StringBuilder sb = new StringBuilder();
+            GameObject canvas = GameObject.Find("Canvas");
+            if (canvas != null) Print(canvas.transform, 0, sb);
+            return sb.ToString();
+        }
+
+        static void Print(Transform t, int depth, StringBuilder sb)
+        {
+            sb.Append(new string(' ', depth * 2)).Append(t.name);
+            Text text = t.GetComponents<Text>().Length > 0 ? t.GetComponents<Text>()[0] : null;
+            if (text != null && text.text.Length > 0) sb.Append(": ").Append(text.text.Replace("\n", " / "));
+            sb.Append('\n');
+            foreach (Transform child in t)
+                if (child.gameObject.activeSelf) Print(child, depth + 1, sb);
+        }
+    }
+}

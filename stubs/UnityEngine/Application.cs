@@ -1,0 +1,132 @@
+// A stand-in for the Unity engine: application settings from the host, time, input, logging.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+
+    public static class Application
+    {
+        // Settings the host (the start program or a test) sets; the defaults are those of the store build.
+        public static RuntimePlatform platform = RuntimePlatform.Android;
+        public static string persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-saves");
+        public static string dataPath = ".";
+        public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static SystemLanguage systemLanguage = SystemLanguage.English;
+        public static int targetFrameRate = -1;
+        public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor; } }
+        public static bool isQuitting;
+        public static readonly List<string> openedURLs = new List<string>();
+
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static event LogCallback logMessageReceived;
+
+        internal static void Report(string message, string trace, LogType type)
+        {
+            if (logMessageReceived != null) logMessageReceived(message, trace, type);
+        }
+
+        public static void Quit() { isQuitting = true; }
+        public static void OpenURL(string url) { openedURLs.Add(url); }
+    }
+
+    public static class Time
+    {
+        public static float time;
+        public static float deltaTime;
+        public static float unscaledTime;
+        public static float unscaledDeltaTime;
+        public static float realtimeSinceStartup;
+        public static float timeScale = 1f;
+        public static int frameCount;
+    }
+
+    public static class Debug
+    {
+        static void Write(string prefix, object message, string trace, LogType type)
+        {
+            string text = message == null ? "Null" : message.ToString();
+            Console.Error.WriteLine(prefix + text);
+            Application.Report(text, trace, type);
+        }
+
+        public static void Log(object message) { Write("", message, "", LogType.Log); }
+        public static void LogWarning(object message) { Write("Warning: ", message, "", LogType.Warning); }
+        public static void LogError(object message) { Write("Error: ", message, "", LogType.Error); }
+        public static void LogException(Exception e) { Write("Exception: ", e.GetType().Name + ": " + e.Message, e.StackTrace, LogType.Exception); }
+        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
+        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceModel = "stand-in device";
+    }
+
+    public static class Screen
+    {
+        public static int width = 1334;
+        public static int height = 750;
+    }
+
+    public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325, Menu = 319, Home = 278 }
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public Vector2 position;
+        public TouchPhase phase;
+        public int fingerId;
+    }
+
+    /// <summary>Fed by the host: a key pressed with Press is down for one frame, then up the next.</summary>
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
+        public static Vector3 mousePosition;
+        public static Vector3 acceleration;
+        public static int touchCount;
+
+        public static void Press(KeyCode key) { down.Add(key); held.Add(key); }
+
+        internal static void EndFrame()
+        {
+            up.Clear();
+            foreach (KeyCode k in held) if (!down.Contains(k)) up.Add(k);
+            foreach (KeyCode k in up) held.Remove(k);
+            down.Clear();
+        }
+
+        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+        public static bool GetKey(KeyCode key) { return held.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
+        public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonUp(int button) { return up.Contains(KeyCode.Mouse0 + button); }
+        public static Touch GetTouch(int index) { return new Touch(); }
+    }
+
+    /// <summary>The host's side: it runs frames and sends the application messages.</summary>
+    public static class EngineHost
+    {
+        public static void Frame() { Scene.Frame(); }
+        public static void Pause(bool paused) { Scene.SendToAll("OnApplicationPause", paused); }
+        public static void Quit() { Scene.SendToAll("OnApplicationQuit"); }
+
+        /// <summary>Clears the scene, assets and time, for a test that starts the game anew.</summary>
+        public static void Reset()
+        {
+            Scene.Reset();
+            Time.time = Time.deltaTime = Time.unscaledTime = Time.realtimeSinceStartup = 0f;
+            Time.timeScale = 1f;
+            Time.frameCount = 0;
+            Application.isQuitting = false;
+        }
+    }
+}
