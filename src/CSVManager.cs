@@ -31,6 +31,8 @@ public class CSVManager
             return;
         }
         MethodInfo create = type.GetMethod("create", BindingFlags.Public | BindingFlags.Static);
+        // Loading again replaces what an earlier load held.
+        ((System.Collections.IDictionary)type.GetField("ms_table").GetValue(null)).Clear();
         string[] lines = asset.text.Split('\n');
         // The first line holds the column names.
         for (int i = 1; i < lines.Length; i++)

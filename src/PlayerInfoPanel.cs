@@ -384,7 +384,7 @@ public class PlayerInfoPanel : MonoBehaviour   //玩家属性面板
         {
             AttribNum = string.Empty + Hero.GetHeroAttrib(AttribID);
         }
-        return DescFormat.GetDesc((int)CSV.role_attribute_def.Get(AttribID).attribute_name) + DescFormat.GetWorldStockDesc(45) + AttribNum;
+        return DescFormat.GetDesc(CSV.role_attribute_def.Get(AttribID).attribute_name) + DescFormat.GetWorldStockDesc(45) + AttribNum;
     }
 
     /// <summary>
@@ -402,7 +402,7 @@ public class PlayerInfoPanel : MonoBehaviour   //玩家属性面板
         {
             AttribNum = string.Empty + PetData.GetBaseAttrib(petID, AttribID);
         }
-        return DescFormat.GetDesc((int)CSV.role_attribute_def.Get(AttribID).attribute_name) + DescFormat.GetWorldStockDesc(45) + AttribNum;
+        return DescFormat.GetDesc(CSV.role_attribute_def.Get(AttribID).attribute_name) + DescFormat.GetWorldStockDesc(45) + AttribNum;
     }
 
     private string GetSexDesc(int ID)
