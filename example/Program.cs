@@ -39,7 +39,9 @@ namespace Example
                 else if (args[i] == "--data") data = args[i + 1];
             }
             if (!string.IsNullOrEmpty(saves)) Application.persistentDataPath = Path.GetFullPath(saves);
-            if (!string.IsNullOrEmpty(platform)) Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), platform);
+            // Only the two store builds: on any other platform the shop grants a purchase unpaid.
+            if (!string.IsNullOrEmpty(platform) && platform != "Android" && platform != "IPhonePlayer") throw new ArgumentException("platform is Android or IPhonePlayer");
+            Application.platform = platform == "IPhonePlayer" ? RuntimePlatform.IPhonePlayer : RuntimePlatform.Android;
             Application.dataPath = !string.IsNullOrEmpty(data) ? Path.GetFullPath(data) : FindDataFolder();
             Directory.CreateDirectory(Application.persistentDataPath);
         }

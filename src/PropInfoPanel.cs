@@ -57,7 +57,7 @@ public class PropInfoPanel : MonoBehaviour {
     /// <param name="SellCallBack"></param>
     /// <param name="UseCallBack"></param>
     /// <param name="IsEquipped">是否装备</param>
-    public void Init(int type, int ID, int Num, bool openInBag, PropDealDelegate SellCallBack, PropDealDelegate UseCallBack, bool IsEquipped = false)
+    public void Init(int type, int ID, int Num, bool openInBag = false, PropDealDelegate SellCallBack = null, PropDealDelegate UseCallBack = null, bool IsEquipped = false)
     {
         IsShowAttribProp = false;
         IsShowHomePet = false;

@@ -94,7 +94,7 @@ public class ShopModule : MonoBehaviour {
                 //开启商城
                 if (!LoadPanel.PanelIsActive("GuidePanel") && !LoadPanel.PanelIsActive("ShopPanel")) {
                     LoadPanel.AddPanel("ShopPanel");
-                    ShopPanel.Me.Init(ShopPanel.ShopShowType.QuickPurchase, ShopPanel.ShopQuickPurchase.OpenShop);
+                    ShopPanel.Me.Init(1, 2);
                 }
             }
         }

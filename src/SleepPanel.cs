@@ -251,7 +251,7 @@ public class SleepPanel : MonoBehaviour
         }
         // The multiplier is 1 plus the bed's device_para plus the global SleepPara. Example: 2 per
         // hour for 8 h with a = 1.25 gives 20, truncated to int.
-        float a = 1f + device_def.Get(build.ID).device_para + GProperty.functionAccess.SleepPara;
+        float a = 1f + device_def.Get(build.ID).device_para + (float)GProperty.functionAccess.SleepPara;
         string str = string.Empty;
         if (mo != 0)
         {

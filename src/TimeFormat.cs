@@ -30,7 +30,7 @@ public class TimeFormat : MonoBehaviour
     /// <param name="time">Time.</param>
     /// <param name="Format">Format.</param>
     /// <param name="Separator">Separator.</param>
-    public static string GetTimeFormat_1(long time, string Format, string Separator)
+    public static string GetTimeFormat_1(long time, string Format, string Separator = "")
     {
         string T = string.Empty;
 
@@ -126,7 +126,7 @@ public class TimeFormat : MonoBehaviour
     /// <param name="time">Time.</param>
     /// <param name="Format">Format.</param>
     /// <param name="Separator">Separator.</param>
-    public static string GetTimeFormat_2(long time, string Format, string Separator)
+    public static string GetTimeFormat_2(long time, string Format, string Separator = "")
     {
         string T = string.Empty;
 
@@ -235,6 +235,11 @@ public class TimeFormat : MonoBehaviour
 
     #region Http获取网络时间方式
 
+    /// <summary>
+    /// The web server whose Date header gives the time: a setting, which the host points at this
+    /// machine.
+    /// </summary>
+    public static string TimeServerUrl = "https://www.baidu.com";
 
     /// <summary>
     /// HTTP网络获取时间
@@ -245,7 +250,7 @@ public class TimeFormat : MonoBehaviour
         {
 
             ServicePointManager.ServerCertificateValidationCallback = MyRemoteCertificateValidationCallback;
-            HttpWebRequest webRequestObject = (HttpWebRequest)WebRequest.Create("https://www.baidu.com");
+            HttpWebRequest webRequestObject = (HttpWebRequest)WebRequest.Create(TimeServerUrl);
             webRequestObject.Method = "HEAD";
             webRequestObject.AllowAutoRedirect = false;
             HttpWebResponse webResponseObject = (HttpWebResponse)webRequestObject.GetResponse();
