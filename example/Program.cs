@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -16,7 +19,7 @@ namespace Example
         // The panels that the scene held from the start, in their order under the Canvas.
         static readonly string[] ScenePanels = { "PlayerHandPanel", "WeatherEffectPanel", "AudioPanel", "GameHintPanel", "GuidePanel" };
         // The scripts on the scene object that code reaches through their Me.
-        static readonly string[] SceneScripts = { "TimeSchedule", "ListenMouseClick", "Android_MI", "Android_Oppo", "Android_Vivo", "Android_YYB", "MainApp" };
+        static readonly Type[] SceneScripts = { typeof(MainApp), typeof(TimeSchedule), typeof(ListenMouseClick), typeof(Android_MI), typeof(Android_Oppo), typeof(Android_Vivo), typeof(Android_YYB), typeof(IAPExample) };
 
         public static int Main(string[] args)
         {
@@ -26,24 +29,65 @@ namespace Example
             return 0;
         }
 
-        /// <summary>Settings from the command line or the environment: --saves DIR, --platform NAME, --data DIR.</summary>
+        /// <summary>
+        /// Settings from the command line or the environment: --saves DIR, --platform NAME, --data DIR,
+        /// --ftp URL (the bug-report and GM server), --cloud DIR (the iCloud drive's folder),
+        /// --time-url URL (the web server asked for the date; by default one the start serves here).
+        /// </summary>
         public static void Configure(string[] args)
         {
             string saves = Environment.GetEnvironmentVariable("GAME_SAVES");
             string platform = Environment.GetEnvironmentVariable("GAME_PLATFORM");
             string data = Environment.GetEnvironmentVariable("GAME_DATA");
+            string ftp = Environment.GetEnvironmentVariable("GAME_FTP");
+            string cloud = Environment.GetEnvironmentVariable("GAME_CLOUD");
+            string timeUrl = Environment.GetEnvironmentVariable("GAME_TIME_URL");
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--saves") saves = args[i + 1];
                 else if (args[i] == "--platform") platform = args[i + 1];
                 else if (args[i] == "--data") data = args[i + 1];
+                else if (args[i] == "--ftp") ftp = args[i + 1];
+                else if (args[i] == "--cloud") cloud = args[i + 1];
+                else if (args[i] == "--time-url") timeUrl = args[i + 1];
             }
+            if (!string.IsNullOrEmpty(ftp)) FtpTest.ServerUrl = ftp;
+            if (!string.IsNullOrEmpty(cloud)) CloudDrive.Folder = Path.GetFullPath(cloud);
+            TimeFormat.TimeServerUrl = !string.IsNullOrEmpty(timeUrl) ? timeUrl : LocalTimeServer();
             if (!string.IsNullOrEmpty(saves)) Application.persistentDataPath = Path.GetFullPath(saves);
             // Only the two store builds: on any other platform the shop grants a purchase unpaid.
             if (!string.IsNullOrEmpty(platform) && platform != "Android" && platform != "IPhonePlayer") throw new ArgumentException("platform is Android or IPhonePlayer");
             Application.platform = platform == "IPhonePlayer" ? RuntimePlatform.IPhonePlayer : RuntimePlatform.Android;
             Application.dataPath = !string.IsNullOrEmpty(data) ? Path.GetFullPath(data) : FindDataFolder();
             Directory.CreateDirectory(Application.persistentDataPath);
+        }
+
+        static string timeServer;
+
+        /// <summary>A web server on this machine whose answers carry the Date header that the game reads.</summary>
+        static string LocalTimeServer()
+        {
+            if (timeServer != null) return timeServer;
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            Thread serve = new Thread(() =>
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    context.Response.Headers["Date"] = DateTime.UtcNow.ToString("r");
+                    context.Response.Close();
+                }
+            });
+            serve.IsBackground = true;
+            serve.Start();
+            timeServer = "http://127.0.0.1:" + port + "/";
+            return timeServer;
         }
 
         /// <summary>The folder holding Resources/, looked for upwards from the program.</summary>
@@ -57,20 +101,26 @@ namespace Example
         public static void BuildScene()
         {
             new GameObject("Main Camera").AddComponent<Camera>();
+            GameObject main = new GameObject("Main");
+            // MainApp loads the tables and the save in its Start, before the panels' Starts read them.
+            foreach (Type script in SceneScripts) main.AddComponent(script);
             new GameObject("EventSystem").AddComponent<EventSystem>();
             GameObject canvas = new GameObject("Canvas");
             canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1334, 750);
+            // The guide waits hidden in the scene until a new game opens it; LoadPanel then makes one.
+            GameObject hidden = new GameObject("hidden");
+            hidden.SetActive(false);
             foreach (string name in ScenePanels)
             {
-                GameObject panel = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UIPanel/" + name), canvas.transform);
+                GameObject panel = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UIPanel/" + name), name == "GuidePanel" ? hidden.transform : canvas.transform);
                 panel.name = name;
+                if (name == "GuidePanel")
+                {
+                    panel.SetActive(false);
+                    panel.transform.SetParent(canvas.transform);
+                }
             }
-            GameObject main = new GameObject("Main");
-            foreach (string name in SceneScripts)
-            {
-                Type script = typeof(CSVManager).Assembly.GetType(name);
-                if (script != null) main.AddComponent(script);
-            }
+            UnityEngine.Object.Destroy(hidden);
             EngineHost.Frame();
         }
 

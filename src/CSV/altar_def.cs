@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace CSV
 {
 	/// <summary>
-	/// The altar on the world map: its name, map position and the five sacrifice items (the counts are kept in the save).
+	/// The altar on the world map: its name, map position and the five sacrifice items and the bounds of their counts, picked per game into the save.
 	/// </summary>
 	public class altar_def : CSVRecord
 	{
@@ -20,6 +20,8 @@ namespace CSV
 		private int position_4_material_id_;
 		private int position_5_material_type_;
 		private int position_5_material_id_;
+		private int[] material_num_min_;
+		private int[] material_num_max_;
 
 		public altar_def()
 		{
@@ -129,6 +131,22 @@ namespace CSV
 			}
 		}
 
+		public int[] material_num_min
+		{
+			get
+			{
+				return this.material_num_min_;
+			}
+		}
+
+		public int[] material_num_max
+		{
+			get
+			{
+				return this.material_num_max_;
+			}
+		}
+
 		public override bool ReadFromStream(BinaryStream bs)
 		{
 			this.id_ = bs.ReadInt32();
@@ -145,6 +163,8 @@ namespace CSV
 			this.position_4_material_id_ = bs.ReadInt32();
 			this.position_5_material_type_ = bs.ReadInt32();
 			this.position_5_material_id_ = bs.ReadInt32();
+			this.material_num_min_ = bs.ReadInt32Array();
+			this.material_num_max_ = bs.ReadInt32Array();
 			int num = bs.ReadInt32();
 			bool result;
 			if (num != 21930)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace CSV
 {
 	/// <summary>
-	/// One home defence building (wall, tower, turret or trap) with its size, durability, attack and repair costs.
+	/// One home defence building (wall, tower, turret or trap) with its size, durability, attack, role attributes and repair costs.
 	/// </summary>
 	public class building_def : CSVRecord
 	{
@@ -19,6 +19,8 @@ namespace CSV
 		private int operation_scope_y_;
 		private int repair_to_gold_;
 		private int destroy_to_gold_;
+		private int[] attribute_id_;
+		private float[] attribute_value_;
 
 		public building_def()
 		{
@@ -120,6 +122,22 @@ namespace CSV
 			}
 		}
 
+		public int[] attribute_id
+		{
+			get
+			{
+				return this.attribute_id_;
+			}
+		}
+
+		public float[] attribute_value
+		{
+			get
+			{
+				return this.attribute_value_;
+			}
+		}
+
 		public override bool ReadFromStream(BinaryStream bs)
 		{
 			this.id_ = bs.ReadInt32();
@@ -135,6 +153,8 @@ namespace CSV
 			this.operation_scope_y_ = bs.ReadInt32();
 			this.repair_to_gold_ = bs.ReadInt32();
 			this.destroy_to_gold_ = bs.ReadInt32();
+			this.attribute_id_ = bs.ReadInt32Array();
+			this.attribute_value_ = bs.ReadFloatArray();
 			int num = bs.ReadInt32();
 			bool result;
 			if (num != 21930)

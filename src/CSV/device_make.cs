@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace CSV
 {
 	/// <summary>
-	/// One recipe made at a home device with its product, materials, vigor and food cost and outcome texts.
+	/// One recipe made at a home device with its product, materials, vigor and food cost, outcome texts and the odds of each equipment grade.
 	/// </summary>
 	public class device_make : CSVRecord
 	{
@@ -23,6 +23,8 @@ namespace CSV
 		private string[] target_desc3_;
 		private string[] target_rand_pay5_desc_;
 		private int[] target_equip_disp_id_;
+		private int[] target_rand_;
+		private int[] target_rand_pay5_;
 
 		public device_make()
 		{
@@ -156,6 +158,22 @@ namespace CSV
 			}
 		}
 
+		public int[] target_rand
+		{
+			get
+			{
+				return this.target_rand_;
+			}
+		}
+
+		public int[] target_rand_pay5
+		{
+			get
+			{
+				return this.target_rand_pay5_;
+			}
+		}
+
 		public override bool ReadFromStream(BinaryStream bs)
 		{
 			this.id_ = bs.ReadInt32();
@@ -175,6 +193,8 @@ namespace CSV
 			this.target_desc3_ = bs.ReadStringArray();
 			this.target_rand_pay5_desc_ = bs.ReadStringArray();
 			this.target_equip_disp_id_ = bs.ReadInt32Array();
+			this.target_rand_ = bs.ReadInt32Array();
+			this.target_rand_pay5_ = bs.ReadInt32Array();
 			int num = bs.ReadInt32();
 			bool result;
 			if (num != 21930)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace CSV
 {
 	/// <summary>
-	/// One piece of equipment with its name, slot, quality, stars, icon and durability.
+	/// One piece of equipment with its name, slot, quality, stars, icon, durability, text, sell price and the role attributes it adds.
 	/// </summary>
 	public class equipment_def : CSVRecord
 	{
@@ -14,6 +14,10 @@ namespace CSV
 		private int equip_res_;
 		private int abrasion_;
 		private int increase_abrasion_;
+		private string equip_desc_;
+		private int sell_price_;
+		private int[] change_attribute_id_;
+		private float[] change_attribute_value_;
 
 		public equipment_def()
 		{
@@ -75,6 +79,38 @@ namespace CSV
 			}
 		}
 
+		public string equip_desc
+		{
+			get
+			{
+				return this.equip_desc_;
+			}
+		}
+
+		public int sell_price
+		{
+			get
+			{
+				return this.sell_price_;
+			}
+		}
+
+		public int[] change_attribute_id
+		{
+			get
+			{
+				return this.change_attribute_id_;
+			}
+		}
+
+		public float[] change_attribute_value
+		{
+			get
+			{
+				return this.change_attribute_value_;
+			}
+		}
+
 		public override bool ReadFromStream(BinaryStream bs)
 		{
 			this.id_ = bs.ReadInt32();
@@ -85,6 +121,10 @@ namespace CSV
 			this.equip_res_ = bs.ReadInt32();
 			this.abrasion_ = bs.ReadInt32();
 			this.increase_abrasion_ = bs.ReadInt32();
+			this.equip_desc_ = bs.ReadString();
+			this.sell_price_ = bs.ReadInt32();
+			this.change_attribute_id_ = bs.ReadInt32Array();
+			this.change_attribute_value_ = bs.ReadFloatArray();
 			int num = bs.ReadInt32();
 			bool result;
 			if (num != 21930)

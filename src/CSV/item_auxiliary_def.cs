@@ -3,12 +3,15 @@ using System.Collections.Generic;
 namespace CSV
 {
 	/// <summary>
-	/// One general item with the monster it belongs to and, for capture balls, the pet it yields.
+	/// One general item with its name, text and sell price, the monster it belongs to and, for capture balls, the pet it yields.
 	/// </summary>
 	public class item_auxiliary_def : CSVRecord
 	{
 		private float type_para1_;
 		private float type_para2_;
+		private string item_name_;
+		private string item_desc_;
+		private int sell_price_;
 
 		public item_auxiliary_def()
 		{
@@ -30,11 +33,38 @@ namespace CSV
 			}
 		}
 
+		public string item_name
+		{
+			get
+			{
+				return this.item_name_;
+			}
+		}
+
+		public string item_desc
+		{
+			get
+			{
+				return this.item_desc_;
+			}
+		}
+
+		public int sell_price
+		{
+			get
+			{
+				return this.sell_price_;
+			}
+		}
+
 		public override bool ReadFromStream(BinaryStream bs)
 		{
 			this.id_ = bs.ReadInt32();
 			this.type_para1_ = bs.ReadFloat();
 			this.type_para2_ = bs.ReadFloat();
+			this.item_name_ = bs.ReadString();
+			this.item_desc_ = bs.ReadString();
+			this.sell_price_ = bs.ReadInt32();
 			int num = bs.ReadInt32();
 			bool result;
 			if (num != 21930)

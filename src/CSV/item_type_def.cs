@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace CSV
 {
 	/// <summary>
-	/// One kind of item (the id is the item type): its backpack section, whether it can be sold or used from the bag, and which items a home raid cannot take.
+	/// One kind of item (the id is the item type): its backpack section, whether it can be sold or used from the bag, which items a home raid cannot take, and its name.
 	/// </summary>
 	public class item_type_def : CSVRecord
 	{
@@ -11,6 +11,8 @@ namespace CSV
 		private int is_sell_;
 		private int is_use_;
 		private int[] is_intrude_;
+		private string type_name_;
+		private string type_desc_;
 
 		public item_type_def()
 		{
@@ -51,6 +53,22 @@ namespace CSV
 			}
 		}
 
+		public string type_name
+		{
+			get
+			{
+				return this.type_name_;
+			}
+		}
+
+		public string type_desc
+		{
+			get
+			{
+				return this.type_desc_;
+			}
+		}
+
 		public override bool ReadFromStream(BinaryStream bs)
 		{
 			this.id_ = bs.ReadInt32();
@@ -58,6 +76,8 @@ namespace CSV
 			this.is_sell_ = bs.ReadInt32();
 			this.is_use_ = bs.ReadInt32();
 			this.is_intrude_ = bs.ReadInt32Array();
+			this.type_name_ = bs.ReadString();
+			this.type_desc_ = bs.ReadString();
 			int num = bs.ReadInt32();
 			bool result;
 			if (num != 21930)

@@ -20,6 +20,8 @@ namespace CSV
 		private string drop_desc_;
 		private string kill_target_;
 		private string be_kill_target_;
+		private int[] model_position_x_;
+		private int[] model_position_y_;
 
 		public monster_grow()
 		{
@@ -129,6 +131,22 @@ namespace CSV
 			}
 		}
 
+		public int[] model_position_x
+		{
+			get
+			{
+				return this.model_position_x_;
+			}
+		}
+
+		public int[] model_position_y
+		{
+			get
+			{
+				return this.model_position_y_;
+			}
+		}
+
 		public override bool ReadFromStream(BinaryStream bs)
 		{
 			this.id_ = bs.ReadInt32();
@@ -145,6 +163,8 @@ namespace CSV
 			this.drop_desc_ = bs.ReadString();
 			this.kill_target_ = bs.ReadString();
 			this.be_kill_target_ = bs.ReadString();
+			this.model_position_x_ = bs.ReadInt32Array();
+			this.model_position_y_ = bs.ReadInt32Array();
 			int num = bs.ReadInt32();
 			bool result;
 			if (num != 21930)

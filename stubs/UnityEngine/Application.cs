@@ -50,14 +50,20 @@ namespace UnityEngine
         static void Write(string prefix, object message, string trace, LogType type)
         {
             string text = message == null ? "Null" : message.ToString();
-            Console.Error.WriteLine(prefix + text);
+            Console.Error.WriteLine(prefix + text + (trace.Length > 0 ? "\n" + trace : ""));
             Application.Report(text, trace, type);
         }
 
         public static void Log(object message) { Write("", message, "", LogType.Log); }
         public static void LogWarning(object message) { Write("Warning: ", message, "", LogType.Warning); }
         public static void LogError(object message) { Write("Error: ", message, "", LogType.Error); }
-        public static void LogException(Exception e) { Write("Exception: ", e.GetType().Name + ": " + e.Message, e.StackTrace, LogType.Exception); }
+        public static void LogException(Exception e)
+        {
+            // The game's frames only: the stand-in's reflective call comes below them.
+            string trace = e.StackTrace ?? "";
+            int cut = trace.IndexOf("  at (wrapper managed-to-native) System.Reflection");
+            Write("Exception: ", e.GetType().Name + ": " + e.Message, cut >= 0 ? trace.Substring(0, cut).TrimEnd() : trace, LogType.Exception);
+        }
         public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
     }

@@ -13,6 +13,8 @@ namespace UnityEngine
         public string text { get { return content; } }
     }
 
+    public class Font : Object { }
+
     public class Sprite : Object
     {
         // A blank placeholder has no pixels.
@@ -64,6 +66,8 @@ namespace UnityEngine
             if (prefabs.TryGetValue(path, out prefab)) return prefab;
             prefab = new GameObject(name, true);
             prefab.placeholder = true;
+            // A blank placeholder prefab fills the screen, as the game's panels do.
+            ((RectTransform)prefab.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
             Type script = GameType(name);
             if (script != null) prefab.AddComponent(script);
             string view = Path.Combine(Root, path + ".prefab");
@@ -87,8 +91,9 @@ namespace UnityEngine
 
     /// <summary>
     /// What a prefab carried that code cannot make, read from Resources/&lt;path&gt;.prefab:
-    /// "PATH: Type, Type" attaches components; "PATH -> Method" wires that object's click to the
-    /// method of the root's script. '#' starts a comment.
+    /// "PATH: Type, Type" attaches components ("inactive" leaves the object hidden, as the prefab
+    /// held it); "PATH -> Method" wires that object's click to the method of the root's script.
+    /// '#' starts a comment.
     /// </summary>
     internal static class PrefabView
     {
@@ -111,6 +116,7 @@ namespace UnityEngine
                 Transform at = At(root, line.Substring(0, colon).Trim());
                 foreach (string typeName in line.Substring(colon + 1).Split(','))
                 {
+                    if (typeName.Trim() == "inactive") { at.gameObject.activeSelfFlag = false; continue; }
                     Type type = Resources.GameType(typeName.Trim());
                     if (type == null) throw new InvalidOperationException("prefab view names no type " + typeName + " in " + root.name);
                     if (at.gameObject.GetComponent(typeName.Trim()) == null) at.gameObject.AddComponent(type);

@@ -67,7 +67,9 @@ namespace UnityEngine
         {
             foreach (Component c in components)
                 if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-            if (!placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.IsInterface) return null;
+            // Only the engine's own components are made; the game's scripts that a prefab carried
+            // come from its view, so that "GetComponent<Script>() == null" still tells.
+            if (!placeholder || type.Assembly != typeof(GameObject).Assembly || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
             Component made = AddComponent(type);
             made.MadeOnPlaceholder();
             return made;

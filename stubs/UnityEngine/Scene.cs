@@ -293,6 +293,8 @@ namespace UnityEngine
         {
             GameObject child = new GameObject(name, parent.go.isAsset);
             child.placeholder = true;
+            // A blank placeholder fills its parent.
+            ((RectTransform)child.transform).sizeDelta = ((RectTransform)parent).sizeDelta;
             child.transform.SetParent(parent, false);
             return child.transform;
         }

@@ -23,14 +23,13 @@ namespace UnityEngine.UI
         public int fontSize = 14;
     }
 
-    public class Font : Object { }
-
     public class Image : MaskableGraphic
     {
         public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
         public Type type;
         public float fillAmount = 1f;
+        internal override void MadeOnPlaceholder() { sprite = new Sprite { name = go.name }; }
     }
 
     public class Selectable : UIBehaviour
@@ -82,6 +81,13 @@ namespace UnityEngine.UI
     {
         public RectTransform content;
         public RectTransform viewport;
+
+        // The engine's own scroll view holds a Viewport with the Content inside it.
+        internal override void MadeOnPlaceholder()
+        {
+            viewport = (RectTransform)transform.Find("Viewport");
+            content = (RectTransform)transform.Find("Viewport/Content");
+        }
         public float horizontalNormalizedPosition;
         public float verticalNormalizedPosition;
     }

@@ -1,6 +1,4 @@
-using System.IO;
 using Example;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -8,13 +6,18 @@ namespace Game.Tests
     public class StartTests
     {
         [Fact]
-        public void TheStartBuildsTheScenesCanvasAndPanels()
+        public void TheStartShowsTheStatementThenTheTitleScreen()
         {
             Scenes.Fresh();
             string screen = GameStart.Show();
             Assert.StartsWith("Canvas\n", screen);
-            foreach (string panel in new[] { "PlayerHandPanel", "WeatherEffectPanel", "AudioPanel", "GameHintPanel", "GuidePanel" })
-                Assert.Contains("\n  " + panel + "\n", screen);
+            Assert.Contains("\n  StatementPanel\n", screen);
+            Assert.Contains("\n  AudioPanel\n", screen);
+            GameStart.Wait(3);
+            screen = GameStart.Show();
+            Assert.DoesNotContain("StatementPanel", screen);
+            Assert.Contains("\n  StartUIPanel\n", screen);
+            Assert.Contains("Start\n        Text: Start game\n", screen);
         }
     }
 }
