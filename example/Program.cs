@@ -148,7 +148,7 @@ namespace Example
             EngineHost.Quit();
         }
 
-        static void Execute(string command, string rest, TextWriter output)
+        public static void Execute(string command, string rest, TextWriter output)
         {
             switch (command)
             {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
-using System.Text;
 using LitJson;
 
 /// <summary>
@@ -436,80 +434,10 @@ public class PlayerData
         return jd;
     }
 
-    /// <summary>
-    /// Writes through a temporary file and swaps it in, so a file is never left half written.
-    /// </summary>
     private static void WriteFile(string path, JsonData json)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(path));
-        StringBuilder sb = new StringBuilder();
-        WriteJson(json, sb);
-        string tmp = path + ".tmp";
-        File.WriteAllText(tmp, sb.ToString());
-        if (File.Exists(path))
-        {
-            File.Replace(tmp, path, null);
-        }
-        else
-        {
-            File.Move(tmp, path);
-        }
-    }
-
-    /// <summary>
-    /// JsonData.ToJson writes a double with 15 digits, which does not always give the same double
-    /// back; doubles are written here with the digits that do ("R"). The rest is as ToJson writes it.
-    /// </summary>
-    private static void WriteJson(JsonData json, StringBuilder sb)
-    {
-        if (json == null)
-        {
-            sb.Append("null");
-        }
-        else if (json.IsObject)
-        {
-            sb.Append('{');
-            bool first = true;
-            foreach (string key in json.Keys)
-            {
-                if (!first)
-                {
-                    sb.Append(',');
-                }
-                first = false;
-                sb.Append(new JsonData(key).ToJson());
-                sb.Append(':');
-                WriteJson(json[key], sb);
-            }
-            sb.Append('}');
-        }
-        else if (json.IsArray)
-        {
-            sb.Append('[');
-            for (int i = 0; i < json.Count; i++)
-            {
-                if (i > 0)
-                {
-                    sb.Append(',');
-                }
-                WriteJson(json[i], sb);
-            }
-            sb.Append(']');
-        }
-        else if (json.IsDouble)
-        {
-            string number = ((double)json).ToString("R", CultureInfo.InvariantCulture);
-            // A whole number keeps its ".0", as ToJson writes it, so it is read back as a double.
-            if (number.IndexOf('.') < 0 && number.IndexOf('E') < 0)
-            {
-                number += ".0";
-            }
-            sb.Append(number);
-        }
-        else
-        {
-            sb.Append(json.ToJson());
-        }
+        File.WriteAllText(path, json.ToJson());
     }
 
     /// <summary>

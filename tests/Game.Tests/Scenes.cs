@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -8,22 +9,52 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Starts the game anew through the start's own code, on a fresh save folder.</summary>
+    /// <summary>Starts the game anew through the start's own code, as a new process would.</summary>
     static class Scenes
     {
-        public static string Configure(string platform = "Android")
+        /// <summary>A fresh save folder, or one holding a copy of the save in data/saves/NAME.</summary>
+        public static string Configure(string platform = "Android", string save = null)
         {
             EngineHost.Reset();
+            typeof(PlayerData).GetField("ms_me", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Activator.CreateInstance(typeof(PlayerData), true));
             string saves = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-            GameStart.Configure(new[] { "--saves", saves, "--platform", platform });
+            if (save != null) Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "saves", save), Path.Combine(saves, "FileSave"));
+            GameStart.Configure(new[] { "--saves", saves, "--platform", platform, "--cloud", Path.Combine(saves, "cloud") });
             return saves;
         }
 
-        public static string Fresh(string platform = "Android")
+        public static string Fresh(string platform = "Android", string save = null)
         {
-            string saves = Configure(platform);
+            string saves = Configure(platform, save);
             GameStart.BuildScene();
             return saves;
+        }
+
+        /// <summary>Starts on the save in data/saves/NAME and continues it from the title screen.</summary>
+        public static string Continue(string save)
+        {
+            string saves = Fresh("Android", save);
+            Commands("wait 3\nclick Canvas/StartUIPanel/StartUI/Start\nclick Canvas/ReadSavePanel/Into\nwait 1");
+            return saves;
+        }
+
+        /// <summary>Runs the start's commands without its closing quit; returns what they printed.</summary>
+        public static string Commands(string commands)
+        {
+            StringWriter output = new StringWriter();
+            foreach (string line in commands.Split('\n'))
+            {
+                int space = line.IndexOf(' ');
+                GameStart.Execute(space < 0 ? line : line.Substring(0, space), space < 0 ? "" : line.Substring(space + 1), output);
+            }
+            return output.ToString();
+        }
+
+        static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+            foreach (string dir in Directory.GetDirectories(from)) Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
         }
     }
 }
