@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Example;
@@ -13,19 +14,21 @@ namespace Game.Tests
     static class Scenes
     {
         /// <summary>A fresh save folder, or one holding a copy of the save in data/saves/NAME.</summary>
-        public static string Configure(string platform = "Android", string save = null)
+        public static string Configure(string platform = "Android", string save = null, params string[] settings)
         {
             EngineHost.Reset();
             typeof(PlayerData).GetField("ms_me", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Activator.CreateInstance(typeof(PlayerData), true));
             string saves = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             if (save != null) Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "saves", save), Path.Combine(saves, "FileSave"));
-            GameStart.Configure(new[] { "--saves", saves, "--platform", platform, "--cloud", Path.Combine(saves, "cloud") });
+            List<string> args = new List<string> { "--saves", saves, "--platform", platform, "--cloud", Path.Combine(saves, "cloud") };
+            args.AddRange(settings);
+            GameStart.Configure(args.ToArray());
             return saves;
         }
 
-        public static string Fresh(string platform = "Android", string save = null)
+        public static string Fresh(string platform = "Android", string save = null, params string[] settings)
         {
-            string saves = Configure(platform, save);
+            string saves = Configure(platform, save, settings);
             GameStart.BuildScene();
             return saves;
         }
@@ -50,7 +53,17 @@ namespace Game.Tests
             return output.ToString();
         }
 
-        static void Copy(string from, string to)
+        /// <summary>Runs frames until the condition holds: the panels' uploads run on worker threads in real time.</summary>
+        public static void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 200 && !condition(); i++)
+            {
+                Commands("wait 0.1");
+                System.Threading.Thread.Sleep(50);
+            }
+        }
+
+        public static void Copy(string from, string to)
         {
             Directory.CreateDirectory(to);
             foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
