@@ -164,8 +164,8 @@ public class BridgePanel : MonoBehaviour {
     /// </summary>
     private void DeleteMaterial()
     {
-        // This must run before BridgeLv changes is relied on for stage choice; the caller
-        // increments the level first, so it deducts the next stage's materials.
+        // The stage is picked from the current BridgeLv, so the caller runs this before it
+        // raises the level.
         bridge_def bd = bridge_def.Get(1);
         int[] materialtype, materialid, materialnum;
         if (ThisExplorationSchedule.BridgeLv == 0)
@@ -290,14 +290,14 @@ public class BridgePanel : MonoBehaviour {
             if (ProgressTrans.FindChild("Image").GetComponent<Image>().fillAmount >= 1)
             {
                 IsRepairing = false;
-                // The level is raised before DeleteMaterial runs, which changes which stage's
-                // materials are removed.
+                // The materials are removed before the level is raised, so the stage just built
+                // is the one paid for.
+                DeleteMaterial();
                 ThisExplorationSchedule.BridgeLv++;
                 LvText.text = DescFormat.GetWorldStockDesc(307) + ThisExplorationSchedule.BridgeLv + "/3";
                 ThisExplorationSchedule.IsDisperse = false;
                 ThisExplorationSchedule.DisperseContinueTime = 0;
                 ProgressTrans.gameObject.SetActive(false);
-                DeleteMaterial();
                 // Reaching the maximum advances the type 106 taskbar entry; otherwise the click
                 // flag is reset for the next stage.
                 if (ThisExplorationSchedule.BridgeLv >= ThisExplorationSchedule.MaxBridgeLv)

@@ -357,7 +357,7 @@ public class HomePanel : MonoBehaviour
         for (int i = 0; i < DefendBuildListTrans.childCount; i++)
         {
             Transform TempTransObj = GameObject.Instantiate<Transform>(DefendBuildListTrans.GetChild(i));
-            TempTransObj.name = i + "_DefendBuild";
+            TempTransObj.name = DefendBuildListTrans.GetChild(i).name + "_DefendBuild";
             TempTransObj.SetParent(InvasionListTrans);
             TempTransObj.localPosition = DefendBuildListTrans.GetChild(i).localPosition;
             TempTransObj.localScale = Vector3.one;

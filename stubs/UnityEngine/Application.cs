@@ -129,6 +129,7 @@ namespace UnityEngine
         public static void Reset()
         {
             Scene.Reset();
+            SocialPlatforms.LocalPlatform.Reset();
             Time.time = Time.deltaTime = Time.unscaledTime = Time.realtimeSinceStartup = 0f;
             Time.timeScale = 1f;
             Time.frameCount = 0;

@@ -92,7 +92,10 @@ namespace UnityEngine
     /// <summary>
     /// What a prefab carried that code cannot make, read from Resources/&lt;path&gt;.prefab:
     /// "PATH: Type, Type" attaches components ("inactive" leaves the object hidden, as the prefab
-    /// held it); "PATH -> Method" wires that object's click to the method of the root's script.
+    /// held it; "empty": the prefab held it with no children, so a child looked for there is null,
+    /// as in a list that code fills; "size WxH": the size that code builds a game grid from);
+    /// "PATH -> Method" wires that object's click (an input field's end of edit) to the
+    /// method of that name on the root's script, or else on the script in the prefab that has it.
     /// '#' starts a comment.
     /// </summary>
     internal static class PrefabView
@@ -108,8 +111,9 @@ namespace UnityEngine
                 {
                     Transform target = At(root, line.Substring(0, arrow).Trim());
                     string method = line.Substring(arrow + 2).Trim();
-                    UI.Button button = target.gameObject.GetComponent<UI.Button>();
-                    button.onClick.AddPersistent(Handler(root, method), method, target.gameObject);
+                    UI.InputField input = target.GetComponents<UI.InputField>().Length > 0 ? target.GetComponents<UI.InputField>()[0] : null;
+                    if (input != null) input.onEndEdit.AddPersistent(Handler(root, method), method, target.gameObject);
+                    else target.gameObject.GetComponent<UI.Button>().onClick.AddPersistent(Handler(root, method), method, target.gameObject);
                     continue;
                 }
                 int colon = line.IndexOf(':');
@@ -117,7 +121,14 @@ namespace UnityEngine
                 foreach (string typeName in line.Substring(colon + 1).Split(','))
                 {
                     if (typeName.Trim() == "inactive") { at.gameObject.activeSelfFlag = false; continue; }
-                    Type type = Resources.GameType(typeName.Trim());
+                    if (typeName.Trim() == "empty") { at.gameObject.placeholder = false; continue; }
+                    if (typeName.Trim().StartsWith("size "))
+                    {
+                        string[] wh = typeName.Trim().Substring(5).Split('x');
+                        ((RectTransform)at).sizeDelta = new Vector2(float.Parse(wh[0]), float.Parse(wh[1]));
+                        continue;
+                    }
+                    Type type = Resources.GameType(typeName.Trim()) ?? typeof(UI.InputField).Assembly.GetType("UnityEngine.UI." + typeName.Trim());
                     if (type == null) throw new InvalidOperationException("prefab view names no type " + typeName + " in " + root.name);
                     if (at.gameObject.GetComponent(typeName.Trim()) == null) at.gameObject.AddComponent(type);
                 }
@@ -128,7 +139,7 @@ namespace UnityEngine
 
         static Component Handler(GameObject root, string method)
         {
-            foreach (Component c in root.components)
+            foreach (Component c in root.GetComponentsInChildren<Component>(true))
                 if (Scene.FindMethod(c.GetType(), method, 0) != null || Scene.FindMethod(c.GetType(), method, 1) != null) return c;
             throw new InvalidOperationException("no handler " + method + " on " + root.name);
         }

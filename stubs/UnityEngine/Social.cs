@@ -89,9 +89,15 @@ namespace UnityEngine.SocialPlatforms
 
     internal static class LocalPlatform
     {
-        internal static readonly LocalUser user = new LocalUser();
+        internal static LocalUser user = new LocalUser();
         // board id -> user id -> best score
         static readonly Dictionary<string, Dictionary<string, long>> boards = new Dictionary<string, Dictionary<string, long>>();
+
+        internal static void Reset()
+        {
+            user = new LocalUser();
+            boards.Clear();
+        }
 
         internal static void Report(string board, string user, long value)
         {
