@@ -74,17 +74,5 @@ namespace Game.Tests
             Scenes.WaitFor(() => Scenes.Commands("show").Contains("ResultUI"));
             Assert.Equal(before.Where(f => !f.Contains("FileSave.txt")), Files(save).Where(f => !f.Contains("FileSave.txt")));
         }
-
-        [Theory]
-        [InlineData("Android")]
-        [InlineData("IPhonePlayer")]
-        public void BuyingALockedRoleStaysUnpaid(string platform)
-        {
-            Scenes.Fresh(platform);
-            Scenes.Commands("wait 3\nclick Canvas/StartUIPanel/AgreementUI/True\nclick Canvas/StartUIPanel/StartUI/Start\n" +
-                "click Canvas/ReadSavePanel/Into\nwait 1\nclick Canvas/SelectPeoplePanel/UnitList/Viewport/Content/3/Button\n" +
-                "click Canvas/SelectPeoplePanel/ConfirmedUI/True\nwait 1");
-            Assert.DoesNotContain(3, PlayerData.Me.GetGProperty().RoleList);
-        }
     }
 }

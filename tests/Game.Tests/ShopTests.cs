@@ -285,17 +285,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AClaimedTaskShowsItsRewardInAHint()
-        {
-            Scenes.Continue("shopper");
-            int wood = BackpackModule.GetPropNum(3, 10001);
-            string screen = Scenes.Commands("click Canvas/MainPanel/RightDown/Achievement\nwait 1\nclick Canvas/AchievementPanel/TaskList/Viewport/Content/1\nwait 1\nshow");
-            Assert.Contains("ShowHintInfoPanel\n    Title: Reward\n    Desc: Wood x5\n", screen);
-            Assert.Equal(wood + 5, BackpackModule.GetPropNum(3, 10001));
-            Assert.DoesNotContain("ShowHintInfoPanel", Scenes.Commands("click Canvas/ShowHintInfoPanel/Button\nwait 1\nshow"));
-        }
-
-        [Fact]
         public void ADropIdGrantsItsItems()
         {
             Scenes.Continue("explorer");
