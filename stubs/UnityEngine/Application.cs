@@ -38,11 +38,7 @@ namespace UnityEngine
     {
         public static float time;
         public static float deltaTime;
-        public static float unscaledTime;
-        public static float unscaledDeltaTime;
-        public static float realtimeSinceStartup;
         public static float timeScale = 1f;
-        public static int frameCount;
     }
 
     public static class Debug
@@ -55,7 +51,6 @@ namespace UnityEngine
         }
 
         public static void Log(object message) { Write("", message, "", LogType.Log); }
-        public static void LogWarning(object message) { Write("Warning: ", message, "", LogType.Warning); }
         public static void LogError(object message) { Write("Error: ", message, "", LogType.Error); }
         public static void LogException(Exception e)
         {
@@ -64,8 +59,6 @@ namespace UnityEngine
             int cut = trace.IndexOf("  at (wrapper managed-to-native) System.Reflection");
             Write("Exception: ", e.GetType().Name + ": " + e.Message, cut >= 0 ? trace.Substring(0, cut).TrimEnd() : trace, LogType.Exception);
         }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
     }
 
     public static class SystemInfo
@@ -79,13 +72,11 @@ namespace UnityEngine
         public static int height = 750;
     }
 
-    public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325, Menu = 319, Home = 278 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { None = 0, Escape = 27, Mouse0 = 323, Mouse1 = 324 }
 
     public struct Touch
     {
         public Vector2 position;
-        public TouchPhase phase;
         public int fingerId;
     }
 
@@ -110,11 +101,8 @@ namespace UnityEngine
         }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return up.Contains(KeyCode.Mouse0 + button); }
         public static Touch GetTouch(int index) { return new Touch(); }
     }
 
@@ -130,9 +118,8 @@ namespace UnityEngine
         {
             Scene.Reset();
             SocialPlatforms.LocalPlatform.Reset();
-            Time.time = Time.deltaTime = Time.unscaledTime = Time.realtimeSinceStartup = 0f;
+            Time.time = Time.deltaTime = 0f;
             Time.timeScale = 1f;
-            Time.frameCount = 0;
             Application.isQuitting = false;
         }
     }

@@ -130,7 +130,7 @@ namespace UnityEngine
                     }
                     Type type = Resources.GameType(typeName.Trim()) ?? typeof(UI.InputField).Assembly.GetType("UnityEngine.UI." + typeName.Trim());
                     if (type == null) throw new InvalidOperationException("prefab view names no type " + typeName + " in " + root.name);
-                    if (at.gameObject.GetComponent(typeName.Trim()) == null) at.gameObject.AddComponent(type);
+                    if (at.gameObject.GetComponent(type) == null) at.gameObject.AddComponent(type);
                 }
             }
         }
@@ -173,7 +173,6 @@ namespace UnityEngine
 
     public struct RaycastHit2D
     {
-        public Collider2D collider;
     }
 
     public class Collider2D : Behaviour { }

@@ -12,8 +12,6 @@ namespace UnityEngine
         internal bool isAsset;
         // A blank placeholder for what a prefab or the scene held: missing children and components are made.
         internal bool placeholder;
-        public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Type[0]) { }
@@ -75,13 +73,6 @@ namespace UnityEngine
             return made;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (c.GetType().Name == type && !c.destroyed) return c;
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> found = new List<T>();
@@ -89,16 +80,6 @@ namespace UnityEngine
                 if (c is T && !c.destroyed) found.Add((T)(object)c);
             return found.ToArray();
         }
-
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
@@ -116,14 +97,6 @@ namespace UnityEngine
                 Collect(child.go, includeInactive, found);
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parentT)
-                foreach (Component c in t.go.components)
-                    if (c is T && !c.destroyed) return (T)(object)c;
-            return default(T);
-        }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type type)
@@ -135,14 +108,6 @@ namespace UnityEngine
             Scene.ComponentAdded(c);
             return c;
         }
-
-        public void SendMessage(string methodName)
-        {
-            foreach (Component c in components.ToArray())
-                Scene.CallByName(c, methodName);
-        }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         /// <summary>Active objects only, from the scene's roots, by name or by "a/b/c" path.</summary>
         public static GameObject Find(string name)
@@ -182,14 +147,5 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject g in Scene.AllObjects())
-                if (g.tag == tag && g.activeInHierarchy) return g;
-            return null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
     }
 }

@@ -24,30 +24,13 @@ namespace UnityEngine
         public override bool Equals(object other) { return other is Object ? this == (Object)other : false; }
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
-        public int GetInstanceID() { return base.GetHashCode(); }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Scene.Clone(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Scene.Clone(original, parent); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Scene.Clone(original, parent); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T copy = (T)Scene.Clone(original, null);
-            Scene.TransformOf(copy).position = position;
-            return copy;
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            T copy = (T)Scene.Clone(original, parent);
-            Scene.TransformOf(copy).position = position;
-            return copy;
-        }
-        public static Object Instantiate(Object original) { return Scene.Clone(original, null); }
 
         public static void Destroy(Object obj) { Scene.Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { Scene.Destroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { Scene.DestroyNow(obj); }
         public static void DestroyObject(Object obj) { Scene.Destroy(obj, 0f); }
-        public static void DontDestroyOnLoad(Object target) { }
 
         public static T FindObjectOfType<T>() where T : Object
         {
@@ -55,27 +38,10 @@ namespace UnityEngine
                 if (c is T && c.gameObject.activeInHierarchy) return (T)(Object)c;
             return null;
         }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> found = new List<T>();
-            foreach (Component c in Scene.AllComponents())
-                if (c is T && c.gameObject.activeInHierarchy) found.Add((T)(Object)c);
-            return found.ToArray();
-        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class HideInInspector : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public class RequireComponent : Attribute
-    {
-        public RequireComponent(Type type) { }
-    }
 
     public class Component : Object
     {
@@ -83,19 +49,10 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public Component GetComponent(string type) { return go.GetComponent(type); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public bool CompareTag(string t) { return go.tag == t; }
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
 
         /// <summary>Fills a component made on a placeholder with the blank art the prefab would have held.</summary>
         internal virtual void MadeOnPlaceholder() { }

@@ -21,7 +21,6 @@ namespace UnityEngine
             public MonoBehaviour target;
             public string method;
             public float at;
-            public float repeat;
         }
 
         internal static void Reset()
@@ -38,13 +37,6 @@ namespace UnityEngine
         internal static void Unroot(GameObject go) { roots.Remove(go); }
         internal static IEnumerable<GameObject> Roots() { return roots.ToArray(); }
         internal static IEnumerable<Component> AllComponents() { return all.ToArray(); }
-
-        internal static IEnumerable<GameObject> AllObjects()
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject r in roots) Subtree(r, list);
-            return list;
-        }
 
         static void Subtree(GameObject g, List<GameObject> list)
         {
@@ -102,7 +94,7 @@ namespace UnityEngine
                     {
                         MonoBehaviour mb = c as MonoBehaviour;
                         if (mb == null || !mb.awoken) continue;
-                        StopCoroutines(mb, null, null);
+                        StopCoroutines(mb, null);
                         if (mb.enabled) Call(mb, "OnDisable");
                     }
             foreach (GameObject g in after)
@@ -121,7 +113,7 @@ namespace UnityEngine
             if (mb == null || !mb.go.activeInHierarchy) return;
             if (!mb.awoken) { Wake(mb); return; }
             if (mb.enabled) Call(mb, "OnEnable");
-            else { StopCoroutines(mb, null, null); Call(mb, "OnDisable"); }
+            else { StopCoroutines(mb, null); Call(mb, "OnDisable"); }
         }
 
         static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
@@ -156,8 +148,6 @@ namespace UnityEngine
             }
         }
 
-        internal static object CallByName(Component c, string name) { return Call(c, name); }
-
         // ---- destroy ----
 
         internal static void Destroy(Object obj, float delay)
@@ -177,7 +167,7 @@ namespace UnityEngine
                 MonoBehaviour mb = c as MonoBehaviour;
                 if (mb != null && mb.awoken && c.go.activeInHierarchy && mb.enabled) Call(mb, "OnDisable");
                 if (mb != null && mb.awoken) Call(mb, "OnDestroy");
-                if (mb != null) { StopCoroutines(mb, null, null); CancelInvoke(mb, null); }
+                if (mb != null) { StopCoroutines(mb, null); CancelInvoke(mb); }
                 c.destroyed = true;
                 c.go.components.Remove(c);
                 all.Remove(c);
@@ -197,7 +187,7 @@ namespace UnityEngine
                 {
                     MonoBehaviour mb = c as MonoBehaviour;
                     if (mb != null && mb.awoken) Call(mb, "OnDestroy");
-                    if (mb != null) { StopCoroutines(mb, null, null); CancelInvoke(mb, null); }
+                    if (mb != null) { StopCoroutines(mb, null); CancelInvoke(mb); }
                 }
             if (g.transform.parentT != null) g.transform.parentT.children.Remove(g.transform);
             else roots.Remove(g);
@@ -240,8 +230,6 @@ namespace UnityEngine
             GameObject copy = new GameObject(src.name, false);
             copy.placeholder = src.placeholder;
             copy.activeSelfFlag = src.activeSelfFlag;
-            copy.tag = src.tag;
-            copy.layer = src.layer;
             map[src] = copy;
             map[src.transform] = copy.transform;
             if (parent != null) copy.transform.SetParent(parent, false);
@@ -335,7 +323,6 @@ namespace UnityEngine
                 if (y is IEnumerator) { co.stack.Push((IEnumerator)y); continue; }
                 co.waitFor = y;
                 if (y is WaitForSeconds) co.resumeAt = Time.time + ((WaitForSeconds)y).seconds;
-                if (y is WaitForSecondsRealtime) co.resumeAt = Time.realtimeSinceStartup + ((WaitForSecondsRealtime)y).seconds;
                 return;
             }
             coroutines.Remove(co);
@@ -351,40 +338,32 @@ namespace UnityEngine
                 if (w is WaitForEndOfFrame) ready = endOfFrame;
                 else if (endOfFrame) ready = false;
                 else if (w is WaitForSeconds) ready = Time.time >= co.resumeAt;
-                else if (w is WaitForSecondsRealtime) ready = Time.realtimeSinceStartup >= co.resumeAt;
                 else if (w is Coroutine) ready = ((Coroutine)w).done;
                 else ready = true;
                 if (ready) Step(co);
             }
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, Coroutine co, IEnumerator routine, string methodName = null)
+        internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine)
         {
             foreach (Coroutine c in coroutines.ToArray())
             {
                 if (c.owner != owner) continue;
                 IEnumerator first = c.stack.Count > 0 ? c.stack.ToArray()[c.stack.Count - 1] : null;
-                bool match = (co == null && routine == null && methodName == null) || c == co || (routine != null && first == routine)
-                    || (methodName != null && first != null && first.GetType().Name.Contains("<" + methodName + ">"));
-                if (!match) continue;
+                if (routine != null && first != routine) continue;
                 c.done = true;
                 coroutines.Remove(c);
             }
         }
 
-        internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour target, string method, float time)
         {
-            invokes.Add(new Invocation { target = target, method = method, at = Time.time + time, repeat = repeat });
+            invokes.Add(new Invocation { target = target, method = method, at = Time.time + time });
         }
 
-        internal static void CancelInvoke(MonoBehaviour target, string method)
+        internal static void CancelInvoke(MonoBehaviour target)
         {
-            invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Exists(i => i.target == target && (method == null || i.method == method));
+            invokes.RemoveAll(i => i.target == target);
         }
 
         static void RunInvokes()
@@ -393,7 +372,7 @@ namespace UnityEngine
             {
                 if (!invokes.Contains(inv) || Time.time < inv.at) continue;
                 if (!inv.target || !inv.target.go.activeInHierarchy) { if (!inv.target) invokes.Remove(inv); continue; }
-                if (inv.repeat > 0) inv.at += inv.repeat; else invokes.Remove(inv);
+                invokes.Remove(inv);
                 Call(inv.target, inv.method);
             }
         }
@@ -409,12 +388,8 @@ namespace UnityEngine
         internal static void Frame()
         {
             float dt = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
-            Time.frameCount++;
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += dt;
-            Time.realtimeSinceStartup += dt;
 
             Component[] snapshot = all.ToArray();
             foreach (Component c in snapshot)

@@ -10,7 +10,7 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
-        public Quaternion localRotation = Quaternion.identity;
+        internal Quaternion localRotation = Quaternion.identity;
 
         public Transform parent
         {
@@ -18,7 +18,6 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
-        public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public int childCount { get { return children.Count; } }
 
         public Vector3 position
@@ -27,7 +26,6 @@ namespace UnityEngine
             set { localPosition = parentT == null ? value : value - parentT.position; }
         }
 
-        public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
         public Vector3 eulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         /// <summary>The x axis in the plane of the screen: only the rotation about z is kept.</summary>
@@ -36,7 +34,6 @@ namespace UnityEngine
             get { float a = localRotation.eulerAngles.z * Mathf.PI / 180f; return new Vector3((float)System.Math.Cos(a), (float)System.Math.Sin(a), 0); }
             set { localRotation = Quaternion.Euler(0, 0, (float)(System.Math.Atan2(value.y, value.x) * 180 / System.Math.PI)); }
         }
-        public Vector3 lossyScale { get { return localScale; } }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -71,19 +68,7 @@ namespace UnityEngine
             parentT.children.Insert(index, this);
         }
 
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-        public void DetachChildren()
-        {
-            foreach (Transform child in children.ToArray()) child.SetParent(null);
-        }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentT) if (t == p) return true;
-            return false;
-        }
 
         /// <summary>
         /// Children by name or "a/b" path, inactive ones too. On a placeholder a missing child is
@@ -110,12 +95,6 @@ namespace UnityEngine
 
         public Transform FindChild(string path) { return Find(path); }
 
-        public void Translate(Vector3 translation) { localPosition += translation; }
-        public void Translate(float x, float y, float z) { localPosition += new Vector3(x, y, z); }
-        public void Rotate(Vector3 eulers) { localRotation = Quaternion.Euler(localRotation.eulerAngles + eulers); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void LookAt(Transform target) { }
-        public void LookAt(Vector3 worldPosition) { }
         public Vector3 TransformPoint(Vector3 p) { return position + p; }
         public Vector3 InverseTransformPoint(Vector3 p) { return p - position; }
 
@@ -125,47 +104,15 @@ namespace UnityEngine
     public sealed class RectTransform : Transform
     {
         public enum Edge { Left, Right, Top, Bottom }
-        public enum Axis { Horizontal, Vertical }
 
         public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot = new Vector2(0.5f, 0.5f);
         public Vector2 sizeDelta = new Vector2(100f, 100f);
-        public Vector2 offsetMin;
-        public Vector2 offsetMax;
-
-        public Vector2 anchoredPosition
-        {
-            get { return new Vector2(localPosition.x, localPosition.y); }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        }
-
-        public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
-
-        public Rect rect
-        {
-            get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
-        }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size;
-        }
 
         public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
         {
             if (edge == Edge.Left || edge == Edge.Right) { sizeDelta.x = size; localPosition.x = inset; }
             else { sizeDelta.y = size; localPosition.y = inset; }
-        }
-
-        public void GetWorldCorners(Vector3[] corners)
-        {
-            Rect r = rect;
-            Vector3 p = position;
-            corners[0] = p + new Vector3(r.xMin, r.yMin, 0);
-            corners[1] = p + new Vector3(r.xMin, r.yMax, 0);
-            corners[2] = p + new Vector3(r.xMax, r.yMax, 0);
-            corners[3] = p + new Vector3(r.xMax, r.yMin, 0);
         }
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
         public void SetNativeSize() { }
     }
 
@@ -20,7 +19,6 @@ namespace UnityEngine.UI
         [SerializeField] string m_Text = "";
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
         public Font font;
-        public int fontSize = 14;
     }
 
     public class Image : MaskableGraphic
@@ -79,14 +77,12 @@ namespace UnityEngine.UI
 
     public class ScrollRect : UIBehaviour
     {
-        public RectTransform content;
         public RectTransform viewport;
 
-        // The engine's own scroll view holds a Viewport with the Content inside it.
+        // The engine's own scroll view holds a Viewport.
         internal override void MadeOnPlaceholder()
         {
             viewport = (RectTransform)transform.Find("Viewport");
-            content = (RectTransform)transform.Find("Viewport/Content");
         }
         public float horizontalNormalizedPosition;
         public float verticalNormalizedPosition;
