@@ -64,82 +64,7 @@ public class PropModule : MonoBehaviour {
     /// </summary>
     public static string GetPropName(int PropType, int PropID)
     {
-        string Name = null;
-        switch (PropType)
-        {
-            case 1:
-            case 2:
-            case 3:
-            case 4:
-                CSV.item_auxiliary_def ItemDef = CSV.item_auxiliary_def.Get(PropID);
-                if (ItemDef != null) { Name = ItemDef.item_name; }
-                break;
-            case (int)PROP_TYPE.FOOD:
-                CSV.food_def FoodDef = CSV.food_def.Get(PropID);
-                if (FoodDef != null) { Name = FoodDef.food_name; }
-                break;
-            case (int)PROP_TYPE.DRUG:
-                CSV.drug_def DrugDef = CSV.drug_def.Get(PropID);
-                if (DrugDef != null) { Name = DrugDef.drug_name; }
-                break;
-            case (int)PROP_TYPE.EQUIPMENT:
-                CSV.equipment_def EquipDef = CSV.equipment_def.Get(PropID);
-                if (EquipDef != null) { Name = EquipDef.equip_name; }
-                break;
-            case (int)PROP_TYPE.PET:
-                CSV.pet_def PetDef = CSV.pet_def.Get(PropID);
-                if (PetDef != null) { Name = PetDef.pet_name; }
-                break;
-            case 106:
-                CSV.riddle_def RiddleDef = CSV.riddle_def.Get(PropID);
-                if (RiddleDef != null) { Name = RiddleDef.riddle_name; }
-                break;
-            case (int)PROP_TYPE.House_Building:
-            case (int)PROP_TYPE.DefendBuild:
-            case (int)PROP_TYPE.DefendBuild1:
-            case (int)PROP_TYPE.DefendBuild2:
-                CSV.building_def BuildDef = CSV.building_def.Get(PropID);
-                if (BuildDef != null) { Name = BuildDef.building_name; }
-                break;
-            case 400:
-                CSV.system_mall_authority_function_def FuncDef = CSV.system_mall_authority_function_def.Get(PropID);
-                if (FuncDef != null) { Name = FuncDef.name; }
-                break;
-            case (int)PROP_TYPE.Hero:
-                CSV.role_def RoleDef = CSV.role_def.Get(PropID);
-                if (RoleDef != null) { Name = RoleDef.role_name; }
-                break;
-            case 402:
-                CSV.system_mall_talent_def TalentDef = CSV.system_mall_talent_def.Get(PropID);
-                if (TalentDef != null) { Name = TalentDef.name; }
-                break;
-            case 403:
-                CSV.system_mall_role_skin_def SkinDef = CSV.system_mall_role_skin_def.Get(PropID);
-                if (SkinDef != null) { Name = SkinDef.name; }
-                break;
-            case 404:
-                CSV.system_mall_role_headframe_def FrameDef = CSV.system_mall_role_headframe_def.Get(PropID);
-                if (FrameDef != null) { Name = FrameDef.name; }
-                break;
-            case 405:
-                CSV.system_mall_home_skin_def HomeSkinDef = CSV.system_mall_home_skin_def.Get(PropID);
-                if (HomeSkinDef != null) { Name = HomeSkinDef.name; }
-                break;
-            case 406:
-                CSV.system_mall_home_decorate_def DecorateDef = CSV.system_mall_home_decorate_def.Get(PropID);
-                if (DecorateDef != null) { Name = DecorateDef.name; }
-                break;
-            case 500:
-                CSV.role_attribute_def AttribDef = CSV.role_attribute_def.Get(PropID);
-                if (AttribDef != null) { Name = AttribDef.attribute_name; }
-                break;
-            default:
-                // Gold, diamonds and any other kind without a table of its own go by the type's name.
-                CSV.item_type_def TypeDef = CSV.item_type_def.Get(PropType);
-                if (TypeDef != null) { Name = TypeDef.type_name; }
-                break;
-        }
-        return Name == null ? string.Empty : DescFormat.GetDesc(Name);
+        return Text(NameAndDesc(PropType, PropID)[0]);
     }
 
     /// <summary>
@@ -147,7 +72,20 @@ public class PropModule : MonoBehaviour {
     /// </summary>
     public static string GetPropDesc(int PropType, int PropID)
     {
-        string Desc = null;
+        return Text(NameAndDesc(PropType, PropID)[1]);
+    }
+
+    static string Text(string info)
+    {
+        return info == null ? string.Empty : DescFormat.GetDesc(info);
+    }
+
+    /// <summary>
+    /// The name and description of an item from the table of its kind; a missing row gives nulls.
+    /// Gold, diamonds and any other kind without a table of its own go by the type's texts.
+    /// </summary>
+    static string[] NameAndDesc(int PropType, int PropID)
+    {
         switch (PropType)
         {
             case 1:
@@ -155,69 +93,59 @@ public class PropModule : MonoBehaviour {
             case 3:
             case 4:
                 CSV.item_auxiliary_def ItemDef = CSV.item_auxiliary_def.Get(PropID);
-                if (ItemDef != null) { Desc = ItemDef.item_desc; }
-                break;
+                return ItemDef == null ? new string[2] : new[] { ItemDef.item_name, ItemDef.item_desc };
             case (int)PROP_TYPE.FOOD:
                 CSV.food_def FoodDef = CSV.food_def.Get(PropID);
-                if (FoodDef != null) { Desc = FoodDef.food_desc; }
-                break;
+                return FoodDef == null ? new string[2] : new[] { FoodDef.food_name, FoodDef.food_desc };
             case (int)PROP_TYPE.DRUG:
                 CSV.drug_def DrugDef = CSV.drug_def.Get(PropID);
-                if (DrugDef != null) { Desc = DrugDef.drug_desc; }
-                break;
+                return DrugDef == null ? new string[2] : new[] { DrugDef.drug_name, DrugDef.drug_desc };
             case (int)PROP_TYPE.EQUIPMENT:
                 CSV.equipment_def EquipDef = CSV.equipment_def.Get(PropID);
-                if (EquipDef != null) { Desc = EquipDef.equip_desc; }
-                break;
+                return EquipDef == null ? new string[2] : new[] { EquipDef.equip_name, EquipDef.equip_desc };
             case (int)PROP_TYPE.PET:
                 CSV.pet_def PetDef = CSV.pet_def.Get(PropID);
-                if (PetDef != null) { Desc = PetDef.pet_desc; }
-                break;
+                return PetDef == null ? new string[2] : new[] { PetDef.pet_name, PetDef.pet_desc };
             case 106:
                 CSV.riddle_def RiddleDef = CSV.riddle_def.Get(PropID);
-                if (RiddleDef != null) { Desc = RiddleDef.riddle_desc; }
-                break;
+                return RiddleDef == null ? new string[2] : new[] { RiddleDef.riddle_name, RiddleDef.riddle_desc };
             case (int)PROP_TYPE.House_Building:
             case (int)PROP_TYPE.DefendBuild:
             case (int)PROP_TYPE.DefendBuild1:
             case (int)PROP_TYPE.DefendBuild2:
                 CSV.building_def BuildDef = CSV.building_def.Get(PropID);
-                if (BuildDef != null) { Desc = BuildDef.function_desc; }
-                break;
+                return BuildDef == null ? new string[2] : new[] { BuildDef.building_name, BuildDef.function_desc };
             case 400:
                 CSV.system_mall_authority_function_def FuncDef = CSV.system_mall_authority_function_def.Get(PropID);
-                if (FuncDef != null) { Desc = FuncDef.desc; }
-                break;
+                return FuncDef == null ? new string[2] : new[] { FuncDef.name, FuncDef.desc };
             case (int)PROP_TYPE.Hero:
                 CSV.role_def RoleDef = CSV.role_def.Get(PropID);
-                if (RoleDef != null) { Desc = RoleDef.role_desc; }
-                break;
+                return RoleDef == null ? new string[2] : new[] { RoleDef.role_name, RoleDef.role_desc };
             case 402:
                 CSV.system_mall_talent_def TalentDef = CSV.system_mall_talent_def.Get(PropID);
-                if (TalentDef != null) { Desc = TalentDef.desc; }
-                break;
+                return TalentDef == null ? new string[2] : new[] { TalentDef.name, TalentDef.desc };
             case 403:
                 CSV.system_mall_role_skin_def SkinDef = CSV.system_mall_role_skin_def.Get(PropID);
-                if (SkinDef != null) { Desc = SkinDef.desc; }
-                break;
+                return SkinDef == null ? new string[2] : new[] { SkinDef.name, SkinDef.desc };
             case 404:
                 CSV.system_mall_role_headframe_def FrameDef = CSV.system_mall_role_headframe_def.Get(PropID);
-                if (FrameDef != null) { Desc = FrameDef.desc; }
-                break;
+                return FrameDef == null ? new string[2] : new[] { FrameDef.name, FrameDef.desc };
             case 405:
                 CSV.system_mall_home_skin_def HomeSkinDef = CSV.system_mall_home_skin_def.Get(PropID);
-                if (HomeSkinDef != null) { Desc = HomeSkinDef.desc; }
-                break;
+                return HomeSkinDef == null ? new string[2] : new[] { HomeSkinDef.name, HomeSkinDef.desc };
             case 406:
                 CSV.system_mall_home_decorate_def DecorateDef = CSV.system_mall_home_decorate_def.Get(PropID);
-                if (DecorateDef != null) { Desc = DecorateDef.desc; }
-                break;
-            default:
-                CSV.item_type_def TypeDef = CSV.item_type_def.Get(PropType);
-                if (TypeDef != null) { Desc = TypeDef.type_desc; }
-                break;
+                return DecorateDef == null ? new string[2] : new[] { DecorateDef.name, DecorateDef.desc };
         }
-        return Desc == null ? string.Empty : DescFormat.GetDesc(Desc);
+        CSV.item_type_def TypeDef = CSV.item_type_def.Get(PropType);
+        string[] texts = TypeDef == null ? new string[2] : new[] { TypeDef.type_name, TypeDef.type_desc };
+        // An attribute goes by its own name and by the type's description.
+        if (PropType == 500)
+        {
+            CSV.role_attribute_def AttribDef = CSV.role_attribute_def.Get(PropID);
+            texts[0] = AttribDef == null ? null : AttribDef.attribute_name;
+        }
+        return texts;
     }
 
     /// <summary>
