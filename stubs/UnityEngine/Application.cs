@@ -119,6 +119,7 @@ namespace UnityEngine
             Scene.Reset();
             SocialPlatforms.LocalPlatform.Reset();
             Time.time = Time.deltaTime = 0f;
+            Random.InitState(1);
             Time.timeScale = 1f;
             Application.isQuitting = false;
         }
