@@ -186,14 +186,29 @@ namespace Example
             for (int i = 0; i < frames && !Application.isQuitting; i++) EngineHost.Frame();
         }
 
-        /// <summary>An active object by its path from a root; below a placeholder a missing part is made.</summary>
+        /// <summary>
+        /// An active object by its path from a root. A step matches each active child of that name in turn
+        /// until the rest of the path is found (list items are same-named clones); nothing is made up.
+        /// </summary>
         public static GameObject Locate(string path)
         {
-            int slash = path.IndexOf('/');
-            GameObject root = GameObject.Find(slash < 0 ? path : path.Substring(0, slash));
-            Transform found = root == null ? null : slash < 0 ? root.transform : root.transform.Find(path.Substring(slash + 1));
-            if (found == null || !found.gameObject.activeInHierarchy) throw new ArgumentException("no active object " + path);
+            string[] parts = path.Split('/');
+            GameObject root = GameObject.Find(parts[0]);
+            Transform found = root == null ? null : Descend(root.transform, parts, 1);
+            if (found == null) throw new ArgumentException("no active object " + path);
             return found.gameObject;
+        }
+
+        static Transform Descend(Transform at, string[] parts, int i)
+        {
+            if (i == parts.Length) return at;
+            foreach (Transform child in at)
+            {
+                if (child.name != parts[i] || !child.gameObject.activeSelf) continue;
+                Transform found = Descend(child, parts, i + 1);
+                if (found != null) return found;
+            }
+            return null;
         }
 
         /// <summary>A press and release on the object: its pointer handlers, then a frame for the scripts that read the mouse.</summary>

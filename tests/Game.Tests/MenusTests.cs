@@ -15,29 +15,7 @@ namespace Game.Tests
         const string Page = "Canvas/PlayerInfoPanel/Content/BG/1/";
         const string Settings = "Canvas/SystemPanel/";
 
-        /// <summary>
-        /// Clicks the active object at PATH. The bag lists each group in a clone of the same name, so a part
-        /// of the path stands for whichever of the same-named objects holds the rest, as the eye finds it.
-        /// </summary>
-        static void Click(string path)
-        {
-            string[] parts = path.Split('/');
-            Transform found = Find(GameObject.Find(parts[0]).transform, parts, 1);
-            Assert.True(found != null, "no active object " + path);
-            GameStart.Click(found.gameObject);
-        }
-
-        static Transform Find(Transform at, string[] parts, int i)
-        {
-            if (i == parts.Length) return at;
-            foreach (Transform child in at)
-            {
-                if (child.name != parts[i] || !child.gameObject.activeSelf) continue;
-                Transform found = Find(child, parts, i + 1);
-                if (found != null) return found;
-            }
-            return null;
-        }
+        static void Click(string path) { GameStart.Click(GameStart.Locate(path)); }
 
         static string Show() { return GameStart.Show(); }
 
