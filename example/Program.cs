@@ -150,26 +150,49 @@ namespace Example
 
         public static void Execute(string command, string rest, TextWriter output)
         {
+            string[] words = rest.Split(' ');
             switch (command)
             {
                 case "click":
-                    Click(Locate(rest));
+                    bool offset = words.Length > 2 && IsNumber(words[words.Length - 1]) && IsNumber(words[words.Length - 2]);
+                    Touch(Locate(offset ? string.Join(" ", words, 0, words.Length - 2) : rest), offset ? Point(words, words.Length - 2) : Vector2.zero, Vector2.zero, 0);
+                    break;
+                case "drag":
+                    bool timed = words.Length > 3 && IsNumber(words[words.Length - 3]);
+                    int at = words.Length - (timed ? 3 : 2);
+                    Touch(Locate(string.Join(" ", words, 0, at)), Vector2.zero, Point(words, at), timed ? Number(words[words.Length - 1]) : 0.5f);
+                    break;
+                case "hold":
+                    Touch(Locate(string.Join(" ", words, 0, words.Length - 1)), Vector2.zero, Vector2.zero, Number(words[words.Length - 1]));
                     break;
                 case "type":
                     int space = rest.IndexOf(' ');
                     string path = space < 0 ? rest : rest.Substring(0, space);
                     string text = space < 0 ? "" : rest.Substring(space + 1);
-                    InputField field = Locate(path).GetComponent<InputField>();
-                    field.text = text;
-                    field.onEndEdit.Invoke(text);
+                    GameObject target = Locate(path);
+                    // A slider takes a value as an input field takes its text, and tells its onValueChanged.
+                    if (target.GetComponents<Slider>().Length > 0) target.GetComponent<Slider>().value = Number(text);
+                    else
+                    {
+                        InputField field = target.GetComponent<InputField>();
+                        field.text = text;
+                        field.onEndEdit.Invoke(text);
+                    }
                     EngineHost.Frame();
                     break;
                 case "key":
                     Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), rest));
                     EngineHost.Frame();
                     break;
+                case "tilt":
+                    Input.acceleration = new Vector3(Number(rest), Input.acceleration.y, Input.acceleration.z);
+                    break;
+                case "pause":
+                    EngineHost.Pause(true);
+                    EngineHost.Pause(false);
+                    break;
                 case "wait":
-                    Wait(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture));
+                    Wait(Number(rest));
                     break;
                 case "show":
                     output.Write(Show());
@@ -179,11 +202,24 @@ namespace Example
             }
         }
 
+        static float Number(string word) { return float.Parse(word, System.Globalization.CultureInfo.InvariantCulture); }
+
+        static bool IsNumber(string word)
+        {
+            float f;
+            return float.TryParse(word, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f);
+        }
+
+        static Vector2 Point(string[] words, int at) { return new Vector2(Number(words[at]), Number(words[at + 1])); }
+
         public static void Wait(float seconds)
         {
-            int fps = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
-            int frames = (int)Math.Ceiling(seconds * fps);
-            for (int i = 0; i < frames && !Application.isQuitting; i++) EngineHost.Frame();
+            for (int i = 0; i < Frames(seconds) && !Application.isQuitting; i++) EngineHost.Frame();
+        }
+
+        static int Frames(float seconds)
+        {
+            return (int)Math.Ceiling(seconds * (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30));
         }
 
         /// <summary>
@@ -211,16 +247,44 @@ namespace Example
             return null;
         }
 
-        /// <summary>A press and release on the object: its pointer handlers, then a frame for the scripts that read the mouse.</summary>
-        public static void Click(GameObject target)
+        /// <summary>A tap on the object's centre.</summary>
+        public static void Click(GameObject target) { Touch(target, Vector2.zero, Vector2.zero, 0); }
+
+        /// <summary>
+        /// A finger as a phone reports it: down on the object (its centre moved by offset, in screen
+        /// pixels), held while it moves by move over the seconds given, then lifted; a finger lifted
+        /// where it came down also clicks. A frame follows for the scripts that read the pointer.
+        /// </summary>
+        public static void Touch(GameObject target, Vector2 offset, Vector2 move, float seconds)
         {
-            PointerEventData data = new PointerEventData { pointerPress = target };
-            Input.Press(KeyCode.Mouse0);
+            Vector3 start = ScreenPoint(target) + (Vector3)offset;
+            PointerEventData data = new PointerEventData { pointerPress = target, position = start };
+            Input.mousePosition = start;
+            Input.touchCount = 1;
+            Input.Hold(KeyCode.Mouse0);
             EventSystem.current.Press(target);
             foreach (IPointerDownHandler h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+            int frames = Frames(seconds);
+            for (int i = 1; i <= frames && !Application.isQuitting; i++)
+            {
+                Input.mousePosition = start + (Vector3)move * ((float)i / frames);
+                EngineHost.Frame();
+            }
+            data.position = Input.mousePosition;
+            Input.touchCount = 0;
+            Input.Release(KeyCode.Mouse0);
             foreach (IPointerUpHandler h in target.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
-            foreach (IPointerClickHandler h in target.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
+            if (move == Vector2.zero)
+                foreach (IPointerClickHandler h in target.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
             EngineHost.Frame();
+        }
+
+        /// <summary>The object's centre on the screen, which the Canvas fills.</summary>
+        static Vector3 ScreenPoint(GameObject target)
+        {
+            Vector2 canvas = ((RectTransform)GameObject.Find("Canvas").transform).sizeDelta;
+            Vector3 p = target.transform.position;
+            return new Vector3(Screen.width * (0.5f + p.x / canvas.x), Screen.height * (0.5f + p.y / canvas.y));
         }
 
         /// <summary>Every active object under the Canvas, indented, with the text of its Text.</summary>

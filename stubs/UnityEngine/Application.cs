@@ -80,7 +80,10 @@ namespace UnityEngine
         public int fingerId;
     }
 
-    /// <summary>Fed by the host: a key pressed with Press is down for one frame, then up the next.</summary>
+    /// <summary>
+    /// Fed by the host: a key is down in the frame after Hold and up in the frame after Release; a
+    /// Press is both in one frame, as a quick tap between two frames is.
+    /// </summary>
     public static class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
@@ -90,14 +93,14 @@ namespace UnityEngine
         public static Vector3 acceleration;
         public static int touchCount;
 
-        public static void Press(KeyCode key) { down.Add(key); held.Add(key); }
+        public static void Press(KeyCode key) { Hold(key); Release(key); }
+        public static void Hold(KeyCode key) { down.Add(key); held.Add(key); }
+        public static void Release(KeyCode key) { if (held.Remove(key)) up.Add(key); }
 
         internal static void EndFrame()
         {
-            up.Clear();
-            foreach (KeyCode k in held) if (!down.Contains(k)) up.Add(k);
-            foreach (KeyCode k in up) held.Remove(k);
             down.Clear();
+            up.Clear();
         }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
@@ -119,6 +122,8 @@ namespace UnityEngine
             Scene.Reset();
             SocialPlatforms.LocalPlatform.Reset();
             Time.time = Time.deltaTime = 0f;
+            Input.touchCount = 0;
+            Input.acceleration = Vector3.zero;
             Random.InitState(1);
             Time.timeScale = 1f;
             Application.isQuitting = false;

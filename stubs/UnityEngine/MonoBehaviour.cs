@@ -12,7 +12,7 @@ namespace UnityEngine
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal MonoBehaviour owner;
         internal object waitFor;
-        internal float resumeAt;
+        internal double resumeAt;
         internal bool done;
     }
 

@@ -13,14 +13,17 @@ namespace UnityEngine
         static readonly List<Component> all = new List<Component>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Invocation> invokes = new List<Invocation>();
-        static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
+        static readonly List<KeyValuePair<Object, double>> pendingDestroy = new List<KeyValuePair<Object, double>>();
         static int suspended;
+        // The frame clock. Kept in double, Time.time read from it: a float sum of frames drifts with
+        // the time already run, so the frame at which a wait ends would depend on what came before.
+        static double clock;
 
         class Invocation
         {
             public MonoBehaviour target;
             public string method;
-            public float at;
+            public double at;
         }
 
         internal static void Reset()
@@ -31,6 +34,7 @@ namespace UnityEngine
             invokes.Clear();
             pendingDestroy.Clear();
             Resources.Clear();
+            clock = 0;
         }
 
         internal static void Register(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }
@@ -153,7 +157,7 @@ namespace UnityEngine
         internal static void Destroy(Object obj, float delay)
         {
             if (ReferenceEquals(obj, null)) return;
-            pendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+            pendingDestroy.Add(new KeyValuePair<Object, double>(obj, clock + delay));
         }
 
         internal static void DestroyNow(Object obj)
@@ -322,7 +326,7 @@ namespace UnityEngine
                 object y = top.Current;
                 if (y is IEnumerator) { co.stack.Push((IEnumerator)y); continue; }
                 co.waitFor = y;
-                if (y is WaitForSeconds) co.resumeAt = Time.time + ((WaitForSeconds)y).seconds;
+                if (y is WaitForSeconds) co.resumeAt = clock + ((WaitForSeconds)y).seconds;
                 return;
             }
             coroutines.Remove(co);
@@ -337,7 +341,7 @@ namespace UnityEngine
                 bool ready;
                 if (w is WaitForEndOfFrame) ready = endOfFrame;
                 else if (endOfFrame) ready = false;
-                else if (w is WaitForSeconds) ready = Time.time >= co.resumeAt;
+                else if (w is WaitForSeconds) ready = Reached(co.resumeAt);
                 else if (w is Coroutine) ready = ((Coroutine)w).done;
                 else ready = true;
                 if (ready) Step(co);
@@ -358,7 +362,7 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour target, string method, float time)
         {
-            invokes.Add(new Invocation { target = target, method = method, at = Time.time + time });
+            invokes.Add(new Invocation { target = target, method = method, at = clock + time });
         }
 
         internal static void CancelInvoke(MonoBehaviour target)
@@ -370,7 +374,7 @@ namespace UnityEngine
         {
             foreach (Invocation inv in invokes.ToArray())
             {
-                if (!invokes.Contains(inv) || Time.time < inv.at) continue;
+                if (!invokes.Contains(inv) || !Reached(inv.at)) continue;
                 if (!inv.target || !inv.target.go.activeInHierarchy) { if (!inv.target) invokes.Remove(inv); continue; }
                 invokes.Remove(inv);
                 Call(inv.target, inv.method);
@@ -378,6 +382,9 @@ namespace UnityEngine
         }
 
         // ---- the frame ----
+
+        /// <summary>A time is reached at the frame that comes to it within a microsecond: three frames of 1/30 s end a wait of 0.1 s.</summary>
+        static bool Reached(double at) { return clock + 1e-6 >= at; }
 
         static bool Runs(Component c)
         {
@@ -387,9 +394,10 @@ namespace UnityEngine
 
         internal static void Frame()
         {
-            float dt = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
-            Time.deltaTime = dt * Time.timeScale;
-            Time.time += Time.deltaTime;
+            double dt = 1.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30) * Time.timeScale;
+            Time.deltaTime = (float)dt;
+            clock += dt;
+            Time.time = (float)clock;
 
             Component[] snapshot = all.ToArray();
             foreach (Component c in snapshot)
@@ -405,8 +413,8 @@ namespace UnityEngine
             foreach (Component c in snapshot)
                 if (Runs(c) && ((MonoBehaviour)c).started) Call(c, "LateUpdate");
             RunCoroutines(true);
-            foreach (KeyValuePair<Object, float> d in pendingDestroy.ToArray())
-                if (Time.time >= d.Value)
+            foreach (KeyValuePair<Object, double> d in pendingDestroy.ToArray())
+                if (Reached(d.Value))
                 {
                     pendingDestroy.Remove(d);
                     DestroyNow(d.Key);
