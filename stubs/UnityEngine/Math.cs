@@ -57,10 +57,12 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        // Only the Euler angles are kept: nothing is drawn, rotations are values read back.
+        // Only the Euler angles are kept: nothing is drawn, rotations are values read back, each
+        // in 0..360 as the engine gives them.
         Vector3 euler;
         public static Quaternion identity { get { return new Quaternion(); } }
-        public Vector3 eulerAngles { get { return euler; } set { euler = value; } }
+        public Vector3 eulerAngles { get { return new Vector3(Wrap(euler.x), Wrap(euler.y), Wrap(euler.z)); } set { euler = value; } }
+        static float Wrap(float angle) { angle %= 360f; return angle < 0 ? angle + 360f : angle; }
         public static Quaternion Euler(Vector3 e) { Quaternion q = new Quaternion(); q.euler = e; return q; }
         public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
     }

@@ -138,6 +138,12 @@ namespace UnityEngine
         internal static object Call(Component c, string name, params object[] args)
         {
             MethodInfo m = FindMethod(c.GetType(), name, args.Length);
+            // As in the engine, a message method may leave out its parameter.
+            if (m == null && args.Length > 0)
+            {
+                m = FindMethod(c.GetType(), name, 0);
+                args = new object[0];
+            }
             if (m == null) return null;
             try
             {

@@ -104,20 +104,48 @@ namespace Game.Tests
             Scenes.Continue("homebuilder");
             Scenes.Commands(GoHome + "\nclick Canvas/HomeBuildPlacePanel/1/Image\nwait 1");
             Scenes.Commands("click Canvas/HomeBuildPlacePanel/1/BuildList/Scroll View/Viewport/Content/2000/Image\nwait 1");
-            Assert.Contains("RangeHintList\n              17_9\n              18_9", Scenes.Commands("click Canvas/HomePanel/Image/OperationModel/VirtualList/ModelTrue/True\nwait 1\nshow"));
+            Assert.Contains("RangeHintList\n              21_17\n              22_17", Scenes.Commands("click Canvas/HomePanel/Image/OperationModel/VirtualList/ModelTrue/True\nwait 1\nshow"));
             Scenes.Commands("click Canvas/HomeBuildPlacePanel/1/True\nwait 1");
             DefenseBuild fence = PlayerData.Me.GetDefenseBuildList()[0];
             Assert.Equal(2000, fence.ID);
-            Assert.Equal(17, fence.x);
+            Assert.Equal(21, fence.x);
             Assert.Equal(1, BackpackModule.GetPropNum(300, 2000));
 
+            // A tower goes where the finger taps the map: 220 and -100 pixels from its centre is the cell (27, 15).
             Scenes.Commands("click Canvas/HomeBuildPlacePanel/1/BuildList/Tips/3\nwait 1\nclick Canvas/HomeBuildPlacePanel/1/BuildList/Scroll View/Viewport/Content/2200/Image\nwait 1");
-            Scenes.Commands("click Canvas/HomePanel/Image\nwait 1\nclick Canvas/HomeBuildPlacePanel/1/Cancel\nwait 1");
+            Assert.Contains("2200\n            Image\n            RangeHintList\n              27_15\n", Scenes.Commands("click Canvas/HomePanel/Image 220 -100\nwait 1\nshow"));
+            Scenes.Commands("click Canvas/HomeBuildPlacePanel/1/Cancel\nwait 1");
             Assert.Single(PlayerData.Me.GetDefenseBuildList());
             Assert.Equal(1, BackpackModule.GetPropNum(302, 2200));
 
             Scenes.Commands("click Canvas/HomeBuildPlacePanel/1/Image\nwait 2\nclick Canvas/HomePanel/Image/DefendBuildList/0/Image\nwait 1");
             Assert.Contains("Title: Wooden Fence", Scenes.Commands("show"));
+        }
+
+        [Fact]
+        public void AFenceDraggedOverTheMapIsPlacedOnTheCellWhereTheFingerLeftIt()
+        {
+            Scenes.Continue("homebuilder");
+            Scenes.Commands(GoHome + "\nclick Canvas/HomeBuildPlacePanel/1/Image\nwait 1\nclick Canvas/HomeBuildPlacePanel/1/BuildList/Scroll View/Viewport/Content/2000/Image\nwait 1");
+            // Three cells right and two down of the centre cell (21, 17), where the model starts.
+            Scenes.Commands("drag Canvas/HomePanel/Image/OperationModel/VirtualList/Model/Image 120 -80\nclick Canvas/HomePanel/Image/OperationModel/VirtualList/ModelTrue/True\nclick Canvas/HomeBuildPlacePanel/1/True\nwait 1");
+            DefenseBuild fence = PlayerData.Me.GetDefenseBuildList()[0];
+            Assert.Equal(24, fence.x);
+            Assert.Equal(15, fence.y);
+        }
+
+        [Fact]
+        public void TheHomeGuideGoesOnOnceTheMapIsDraggedToItsCorner()
+        {
+            Scenes.Continue("homebuilder");
+            Scenes.Commands(GoHome);
+            PlayerData.Me.GetexplorationSchedule().GuideID = 105;
+            LoadPanel.AddPanel("GuidePanel");
+            Scenes.Commands("wait 1\ndrag Canvas/HomePanel/Image 200 100\nwait 1");
+            Assert.Equal(105, PlayerData.Me.GetexplorationSchedule().GuideID);
+            Scenes.Commands("drag Canvas/HomePanel/Image -450 280\nwait 1");
+            Assert.Equal(106, PlayerData.Me.GetexplorationSchedule().GuideID);
+            Assert.Contains("Text: Pick a building to place.", Scenes.Commands("show"));
         }
     }
 }

@@ -63,7 +63,7 @@ namespace Game.Tests
         {
             Scenes.Continue("raid");
             List<DefenseBuild> wall = new List<DefenseBuild>();
-            for (int y = 0; y < 19; y++) wall.Add(Fence(28, y));
+            for (int y = 0; y < 36; y++) wall.Add(Fence(28, y));
             RaidNow(new[] { new Point(31, 7) }, wall.ToArray());
             Assert.Empty(Logs.Errors(() => Scenes.Commands(GoHome + "\nwait 20")));
             MonsterInfo raider = PlayerData.Me.GetHomeInvasionMonster()[0];

@@ -19,7 +19,8 @@ namespace Game.Tests
         public void ANewGameGoesFromTheStatementToTheWorldMapAndTimeRuns()
         {
             string saves = Scenes.Fresh();
-            Scenes.Commands(NewGame);
+            // The story's pages take as long however long the statement was read.
+            Scenes.Commands("wait 4\n" + NewGame);
             string screen = Scenes.Commands("show");
             Assert.Contains("\n  WorldMapPanel\n", screen);
             Assert.Contains("\n  MainPanel\n", screen);

@@ -225,5 +225,15 @@ namespace Game.Tests
             Assert.Contains("\n  FightEventPanel\n", screen);
             Assert.DoesNotContain("MoveEventPanel_Fight", screen);
         }
+
+        [Fact]
+        public void TiltingTheDeviceTurnsTheSunOntoAHiddenElement()
+        {
+            Scenes.Continue("stone");
+            Plan.Prop_1_IsLock = false;
+            Assert.DoesNotContain("HiddenElement\n          1\n", Scenes.Commands("wait 1\nshow"));
+            // A degree a frame for a second and a half turns the beam 45 degrees, onto the first element.
+            Assert.Contains("HiddenElement\n          1\n", Scenes.Commands("tilt -1\nwait 1.5\ntilt 0\nwait 1\nshow"));
+        }
     }
 }

@@ -15,7 +15,7 @@ namespace Game.Tests
         const string Page = "Canvas/PlayerInfoPanel/Content/BG/1/";
         const string Settings = "Canvas/SystemPanel/";
 
-        static void Click(string path) { GameStart.Click(GameStart.Locate(path)); }
+        static void Click(string path) { Scenes.Commands("click " + path); }
 
         static string Show() { return GameStart.Show(); }
 
@@ -199,9 +199,10 @@ namespace Game.Tests
         {
             Scenes.Continue("explorer");
             Scenes.Commands("click Canvas/MainPanel/RightDown/Set\nwait 1\nclick " + Settings + "Game/Achievement\nwait 1");
-            Assert.Contains("Name: Regular: \n            Progress: 1/3", Show());
+            // The save was last started on day 20800 with one launch day: a start on a later day counts the second.
+            Assert.Contains("Name: Regular: \n            Progress: 2/3", Show());
             Scenes.Commands("click Canvas/GameAchievementPanel/AchievementList/Viewport/Content/4");
-            Assert.Contains("12\n              Icon\n              Name: Resident: \n              Progress: 1/30", Show());
+            Assert.Contains("12\n              Icon\n              Name: Resident: \n              Progress: 2/30", Show());
             Scenes.Commands("click Canvas/GameAchievementPanel/AchievementTypeList/True\nclick Canvas/GameAchievementPanel/Button\nwait 1");
             Assert.DoesNotContain("GameAchievementPanel", Show());
         }
@@ -245,8 +246,7 @@ namespace Game.Tests
             GameSystem system = PlayerData.Me.GetGSystem();
             Scenes.Commands("click Canvas/MainPanel/RightDown/Set\nwait 1\nclick " + Settings + "Tips/2\nclick " + Settings + "Music/1/Button");
             Assert.False(system.IsOpenMusic);
-            // No command drags a slider: its value is set as a drag would set it.
-            GameStart.Locate(Settings + "Music/2/Slider").GetComponent<Slider>().value = 0.8f;
+            Scenes.Commands("type " + Settings + "Music/2/Slider 0.8");
             Assert.Equal("0.8", system.SoundVolume);
             Assert.Contains("Title: Sound\n        Num: 80%", Show());
             Scenes.Commands("click " + Settings + "Ret\nwait 1");

@@ -57,5 +57,16 @@ namespace Game.Tests
             Assert.NotEmpty(Logs.Errors(() => PlayerData.Me.loadFileSaveResult()));
             Assert.False(PlayerData.Me.IsSaveEnd);
         }
+
+        [Fact]
+        public void TheGameSentToTheBackgroundSavesItsSlot()
+        {
+            string saves = Scenes.Continue("explorer");
+            Scenes.Commands("wait 5");
+            string slot = Path.Combine(saves, "FileSave", "0", "GameSave.txt");
+            Assert.False(File.Exists(slot));
+            Scenes.Commands("pause");
+            Assert.Contains("\"WorldTime\":\"" + PlayerData.Me.GetWorldInfo().WorldTime + "\"", File.ReadAllText(slot));
+        }
     }
 }

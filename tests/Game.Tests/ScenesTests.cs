@@ -155,5 +155,21 @@ namespace Game.Tests
             Assert.Contains("Desc: A raft also needs a sail and rope.", Scenes.Commands("click Canvas/EscapeInfoPanel/Content/Ret\nwait 1\nshow"));
             Assert.DoesNotContain("EscapeInfoPanel", Scenes.Commands("click Canvas/EscapeInfoPanel/Content/Button\nwait 1\nclick Canvas/EscapeInfoPanel/Content/Button\nwait 1\nshow"));
         }
+
+        [Fact]
+        public void ARaceGroupHeldShowsTheRaceAndDraggedMovesTheMapInstead()
+        {
+            Scenes.Continue("explorer");
+            Scenes.Commands(GoToForest + "\nclick Canvas/SceneInfoPanel/Button\nwait 14\nclick Canvas/SceneInfoPanel/Button\nwait 1");
+            Transform map = GameObject.Find("Canvas/SceneMapPanel/Image").transform;
+            Vector3 at = map.localPosition;
+            // The map follows the finger from the frame after it left the group.
+            Scenes.Commands("drag " + Map + "MonsterList/1_10001/0/Image 150 75\nwait 1");
+            Assert.Equal(at + new Vector3(140, 70, 0), map.localPosition);
+            string screen = Scenes.Commands("show");
+            Assert.DoesNotContain("RaceInfoPanel", screen);
+            Assert.DoesNotContain("FightEventPanel", screen);
+            Assert.Contains("Title: Rabbit", Scenes.Commands("hold " + Map + "MonsterList/1_10001/0/Image 1\nwait 1\nshow"));
+        }
     }
 }
