@@ -421,8 +421,8 @@ public class WalkerBusinessmanPanel : MonoBehaviour {
     //点击兑换
     void OnClickEx()
     {
-        // An ExNum of zero, e.g. when the limit has run out, does nothing and shows no hint.
-        if (ExNum > 0)
+        // An ExNum past the exchanges left, e.g. when the limit has run out, does nothing and shows no hint.
+        if (ExNum > 0 && ExNum <= ExMaxNum)
         {
             if (IsCanEx)
             {

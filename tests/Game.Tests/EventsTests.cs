@@ -166,6 +166,15 @@ namespace Game.Tests
             screen = Scenes.Commands("click Canvas/WalkerBusinessmanPanel/Button\nshow");
             Assert.Contains("Text: Not enough materials", screen);
             Assert.Equal(2, Count(1, 10091));
+
+            // With wood for five more, only the two exchanges left go through.
+            BackpackModule.PutInBackpack(PropModule.CreatProp(3, 10001, 25));
+            string trade = "click Canvas/WalkerBusinessmanPanel/Button\n";
+            screen = Scenes.Commands("click Canvas/WalkerBusinessmanPanel/Left/Viewport/Content/3/Image\n" + trade + trade + trade + trade + trade + "show");
+            Assert.Contains("Text: Exchanges left: 0", screen);
+            Assert.Equal(3, Widget(1003, 5).ShopBuyTimes["3"]);
+            Assert.Equal(6, Count(1, 10091));
+            Assert.Equal(15, Count(3, 10001));
         }
 
         [Fact]
