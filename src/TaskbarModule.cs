@@ -398,13 +398,11 @@ public class TaskbarModule : MonoBehaviour {
                 // Finishing early pays a base plus a rate per spare second, and the spare seconds
                 // carry over. For example, with para 10 and 0.01, 3600 spare seconds give 46.
                 AddInter = HappenPara[0] + HappenPara[1] * (MaxTime - EndTime);
-                hIvInfo.LastBequeathTime = string.Empty + (MaxTime - EndTime);
             }
             else {
                 // Finishing late pays para[2] plus para[3] times MaxTime/(MaxTime+EndTime), a
                 // ratio below 1 that shrinks as lateness grows, and the carry-over is reset.
                 AddInter = HappenPara[2] + HappenPara[3] * ((MaxTime * 1.0f) / (MaxTime + EndTime));
-                hIvInfo.LastBequeathTime = "0";
             }
 
             if (FinishTipsID == 1) {
@@ -423,8 +421,9 @@ public class TaskbarModule : MonoBehaviour {
             LoadPanel.AddPanel("TaskChallengePanel");
             TaskChallengePanel.Me.Init(FinishTipsID);
 
-            // Stored after scoring so the next chapter's time counts from this moment.
+            // Stored after the panel has read the old ones, so the next chapter's time counts from this moment.
             hIvInfo.LastTipsEndTime = PlayerData.Me.GetWorldInfo().WorldTime;
+            hIvInfo.LastBequeathTime = string.Empty + (EndTime <= MaxTime ? MaxTime - EndTime : 0);
         }
     }
 

@@ -195,6 +195,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AStageFinishedWithinTheTimeCarriedOverIsASuccess()
+        {
+            Scenes.Continue("goals");
+            PlayerData.Me.GetexplorationSchedule().TaskTips1Integral = 900;
+            foreach (string task in new[] { "3", "5", "6" }) PlayerData.Me.GetTaskbarDic()[task].FinishState = 2;
+            // Stage 2 has 48 hours (172800 s) and 80000 s carried over from stage 1: 240000 s is in time.
+            HomeInvasionInfo raid = PlayerData.Me.GethomeInvasion();
+            raid.LastBequeathTime = "80000";
+            raid.LastTipsEndTime = (long.Parse(PlayerData.Me.GetWorldInfo().WorldTime) - 240000) + "";
+            Scenes.Commands("click Canvas/MainPanel/RightDown/Bag\nwait 1");
+            Click(Bag + "4/Image");
+            Assert.Contains("1: Stage: Foothold\n    2: Status: Success\n", Show());
+            Assert.InRange(PlayerData.Me.GetexplorationSchedule().TaskTips2Integral, 240, 248);
+            Assert.InRange(long.Parse(raid.LastBequeathTime), 12000, 12800);
+        }
+
+        [Fact]
         public void TheGameAchievementsListTheGoalsOfEachKind()
         {
             Scenes.Continue("explorer");
