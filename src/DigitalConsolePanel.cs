@@ -346,16 +346,15 @@ public class DigitalConsolePanel : MonoBehaviour
 			
 			if (ThisExplorationSchedule.DigitalDesk_1_num == PocketWatch_Hour) {
 				ThisExplorationSchedule.IsActivateDigitalDesk_1 = true;
+				// An activated slot never holds loaded items.
+				ThisExplorationSchedule.DigitalDesk_1_num = 0;
 				GameHintPanel.Me.InitSuspension (DescFormat.GetWorldStockDesc (282));
 			} else {
 				GameHintPanel.Me.InitSuspension (DescFormat.GetWorldStockDesc (283));
-				// On a wrong count the loaded items go back to the backpack before the count is
-				// cleared below; calling this after the reset would return nothing.
+				// On a wrong count this returns the loaded items and clears the count, only at the
+				// console; away from it the items stay in the slot.
 				LongClickMaterial (index);
 			}
-			// The count is cleared on success as well, so an activated slot never holds loaded
-			// items.
-			ThisExplorationSchedule.DigitalDesk_1_num = 0;
 		} else if (index == 1) {
 			int PocketWatch_Minutes = ThisExplorationSchedule.PocketWatch_Minutes/10 + ThisExplorationSchedule.PocketWatch_Minutes%10;
 			if (PocketWatch_Minutes > 10) {
@@ -364,12 +363,12 @@ public class DigitalConsolePanel : MonoBehaviour
 
 			if (ThisExplorationSchedule.DigitalDesk_2_num == PocketWatch_Minutes) {
 				ThisExplorationSchedule.IsActivateDigitalDesk_2 = true;
+				ThisExplorationSchedule.DigitalDesk_2_num = 0;
 				GameHintPanel.Me.InitSuspension (DescFormat.GetWorldStockDesc (282));
 			} else {
 				GameHintPanel.Me.InitSuspension (DescFormat.GetWorldStockDesc (283));
 				LongClickMaterial (index);
 			}
-			ThisExplorationSchedule.DigitalDesk_2_num = 0;
 		} else {
 			int PocketWatch_Seconds = ThisExplorationSchedule.PocketWatch_Seconds/10 + ThisExplorationSchedule.PocketWatch_Seconds%10;
 			if (PocketWatch_Seconds > 10) {
@@ -378,12 +377,12 @@ public class DigitalConsolePanel : MonoBehaviour
 
 			if (ThisExplorationSchedule.DigitalDesk_3_num == PocketWatch_Seconds) {
 				ThisExplorationSchedule.IsActivateDigitalDesk_3 = true;
+				ThisExplorationSchedule.DigitalDesk_3_num = 0;
 				GameHintPanel.Me.InitSuspension (DescFormat.GetWorldStockDesc (282));
 			} else {
 				GameHintPanel.Me.InitSuspension (DescFormat.GetWorldStockDesc (283));
 				LongClickMaterial (index);
 			}
-			ThisExplorationSchedule.DigitalDesk_3_num = 0;
 		}
 
 		// The taskbar is updated before Init so the redrawn panel follows any new activation.

@@ -100,6 +100,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AWrongCountActivatedAwayFromTheConsoleStaysInTheSlot()
+        {
+            Scenes.Continue("river");
+            // Four wood were loaded at the console; the hero has walked on since.
+            Plan.DigitalDesk_3_num = 4;
+            Scenes.Commands("click " + Map + "PlayTips_2/DataConsole\nwait 1\nclick Canvas/DigitalConsolePanel/1/Materials/3/Button\nwait 0.5");
+            string screen = Scenes.Commands("show");
+            Assert.Contains("Text: Go to the console first", screen);
+            Assert.Contains("Text: Held: 5\n          Num: 4\n", screen);
+            Assert.Equal(4, Plan.DigitalDesk_3_num);
+            Assert.False(Plan.IsActivateDigitalDesk_3);
+        }
+
+        [Fact]
         public void TheBridgeIsBuiltAStageWithThatStagesMaterials()
         {
             Scenes.Continue("fog");
