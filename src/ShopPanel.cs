@@ -1624,11 +1624,12 @@ public class ShopPanel : MonoBehaviour {
         }
 
         // Once the limited bundle has been confirmed, it closes and the close time is stamped.
-        // This starts the cooldown shown by InitContentType_2.
+        // This starts the cooldown shown by InitContentType_2, and the purchase has ended.
         if (ClickTips == 1 && ClickTipsType == 2)
         {
             ThisFileShopInfo.LimitShopIsOpen = false;
             ThisFileShopInfo.LimitShopCloseTime = WorldInfo.WorldTime;
+            hero.IsBuyLimitShop = false;
         }
         //更新Init
         Init(ClickTips, ClickTipsType);

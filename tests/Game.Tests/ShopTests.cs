@@ -229,6 +229,13 @@ namespace Game.Tests
             Assert.Equal(0, BackpackModule.GetPropNum(102, 10000));
             Assert.False(PlayerData.Me.GetThisFileShopInfo().LimitShopIsOpen);
             Assert.Contains("Hint: Limited offer, don't miss it", screen);
+
+            // The next offer, opened 50000 s ago, is past its 12 hours and closes.
+            FileShopInfo shop = PlayerData.Me.GetThisFileShopInfo();
+            shop.LimitShopIsOpen = true;
+            shop.LimitShopOpenTime = (long.Parse(PlayerData.Me.GetWorldInfo().WorldTime) - 50000) + "";
+            Scenes.Commands("wait 1");
+            Assert.False(shop.LimitShopIsOpen);
         }
 
         [Fact]
