@@ -26,7 +26,7 @@ public class EnterGameModule : MonoBehaviour {
             if (hero.MoveState.state == PlayerState.ChapterScenario)
             {
                 LoadPanel.AddPanel("ChapterScenarioPanel");
-                ChapterScenarioPanel.Me.Init(PlayerData.Me.GetHero().NowOpenChapterID);
+                ChapterScenarioPanel.Me.Init(PlayerData.Me.GetHero().NowOpenChapterID + 1);
             }
             // Sleep is kept only when resuming at home; on every other map it is cleared.
             hero.heroState.IsSleep = false;

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -119,6 +120,21 @@ namespace Game.Tests
             Assert.Equal(2, PlayerData.Me.GetHero().NowOpenChapterID);
             Assert.Equal(2, PlayerData.Me.GetGAchievement().OpenChapterNum);
             Assert.Contains("Name: Cave", Scenes.Commands("click Canvas/WorldMapPanel/Fog/2\nwait 1\nshow"));
+        }
+
+        [Fact]
+        public void AChapterStoryLeftOpenIsShownAgainOnContinuing()
+        {
+            string saves = Scenes.Continue("pathfinder");
+            Scenes.Commands("click Canvas/WorldMapPanel/Fog/2\nwait 1\nclick Canvas/ChapterOpenPanel/Open\nwait 1");
+            Example.GameStart.Run(new StringReader("quit"), new StringWriter());
+            Scenes.Configure();
+            Example.GameStart.Configure(new[] { "--saves", saves });
+            Example.GameStart.BuildScene();
+            string screen = null;
+            Assert.Empty(Logs.Errors(() => screen = Scenes.Commands("wait 3\nclick Canvas/StartUIPanel/StartUI/Start\nclick Canvas/ReadSavePanel/Into\nwait 1\nshow")));
+            Assert.Contains("Desc: You have a foothold now.", screen);
+            Assert.Contains("Desc: Take a torch and step into the dark.", Scenes.Commands("click Canvas/ChapterScenarioPanel/Button\nwait 1\nshow"));
         }
 
         [Fact]
