@@ -215,10 +215,12 @@ namespace Game.Tests
         public void TheGameAchievementsListTheGoalsOfEachKind()
         {
             Scenes.Continue("explorer");
+            // The days played count the dates of the time server, the wall clock: 1 on the save's day, 2 after it.
+            int days = PlayerData.Me.GetGAchievement().Cumulative;
             Scenes.Commands("click Canvas/MainPanel/RightDown/Set\nwait 1\nclick " + Settings + "Game/Achievement\nwait 1");
-            Assert.Contains("Name: Regular: \n            Progress: 1/3", Show());
+            Assert.Contains("Name: Regular: \n            Progress: " + days + "/3", Show());
             Scenes.Commands("click Canvas/GameAchievementPanel/AchievementList/Viewport/Content/4");
-            Assert.Contains("12\n              Icon\n              Name: Resident: \n              Progress: 1/30", Show());
+            Assert.Contains("12\n              Icon\n              Name: Resident: \n              Progress: " + days + "/30", Show());
             Scenes.Commands("click Canvas/GameAchievementPanel/AchievementTypeList/True\nclick Canvas/GameAchievementPanel/Button\nwait 1");
             Assert.DoesNotContain("GameAchievementPanel", Show());
         }
