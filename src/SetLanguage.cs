@@ -4,7 +4,7 @@ public class SetLanguage : MonoBehaviour
 {
     /// <summary>
     /// The language index for the device's language on the first launch: 0 simplified Chinese,
-    /// 1 traditional Chinese, 3 English, the three that SystemPanel names. Any other device
+    /// 1 traditional Chinese, 2 English, the three that SystemPanel names. Any other device
     /// language gets English.
     /// </summary>
     public static int GetLanguage()
@@ -17,7 +17,7 @@ public class SetLanguage : MonoBehaviour
             case SystemLanguage.ChineseTraditional:
                 return 1;
             default:
-                return 3;
+                return 2;
         }
     }
 }

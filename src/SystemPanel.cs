@@ -77,8 +77,7 @@ public class SystemPanel : MonoBehaviour
     {
         if (ID == 0) return DescFormat.GetWorldStockDesc(680);
         if (ID == 1) return DescFormat.GetWorldStockDesc(681);
-        // Language ID 2 has no name here and shows as empty.
-        if (ID == 3) return DescFormat.GetWorldStockDesc(682);
+        if (ID == 2) return DescFormat.GetWorldStockDesc(682);
         return string.Empty;
     }
 

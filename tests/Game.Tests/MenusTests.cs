@@ -258,6 +258,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheLanguageOfTheFirstLaunchIsTheListsEnglishAndNamedOnItsButton()
+        {
+            Scenes.Fresh();
+            Scenes.Commands("wait 3\nclick Canvas/StartUIPanel/AgreementUI/True\nclick Canvas/StartUIPanel/StartUI/FunctionBtn/System\nwait 1\nclick " + Settings + "Tips/2\nclick " + Settings + "Music/Language");
+            string screen = Show();
+            Assert.Contains("2\n              Text: English\n              Image\n", screen);
+            Assert.Contains("Language\n        Text: English\n", screen);
+        }
+
+        [Fact]
         public void TheSettingsTurnTheMusicOffAndSetTheVolume()
         {
             string saves = Scenes.Continue("explorer");
