@@ -199,9 +199,11 @@ namespace Game.Tests
         {
             Scenes.Continue("explorer");
             Scenes.Commands("click Canvas/MainPanel/RightDown/Set\nwait 1\nclick " + Settings + "Game/Achievement\nwait 1");
-            Assert.Contains("Name: Regular: \n            Progress: 1/3", Show());
+            // The launch days count the Beijing dates the time server gives, so they grow with the clock.
+            int days = PlayerData.Me.GetGAchievement().Cumulative;
+            Assert.Contains("Name: Regular: \n            Progress: " + days + "/3", Show());
             Scenes.Commands("click Canvas/GameAchievementPanel/AchievementList/Viewport/Content/4");
-            Assert.Contains("12\n              Icon\n              Name: Resident: \n              Progress: 1/30", Show());
+            Assert.Contains("12\n              Icon\n              Name: Resident: \n              Progress: " + days + "/30", Show());
             Scenes.Commands("click Canvas/GameAchievementPanel/AchievementTypeList/True\nclick Canvas/GameAchievementPanel/Button\nwait 1");
             Assert.DoesNotContain("GameAchievementPanel", Show());
         }
