@@ -59,10 +59,12 @@ public class Hero : MonoBehaviour
 
     /// <summary>
     /// 继续移动: after a panel that stopped the hero closes (a move event, a fight, revival), the
-    /// walk goes on if the hero was still on the way across the world map.
+    /// walk goes on if the hero was still on the way across the world map. The life states are
+    /// worked out again, as DeadPanel's revival sets the life values and injuries by hand.
     /// </summary>
     public static void SetMoveState()
     {
+        InitLiftAttrrib();
         HeroMoveState MoveState = PlayerData.Me.GetHero().MoveState;
         if (MoveState.MapID == 100 && MoveState.StartPlaceID != MoveState.DestinationID)
         {

@@ -164,17 +164,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AFallenHeroIsRevivedAtTheCostOfMaxHp()
+        public void AFallenHeroIsRevivedAtTheCostOfMaxHpAndHealedOfItsInjury()
         {
             Scenes.Continue("explorer");
+            Hero.ChangeHeroInnerInjury(3);
             PlayerData.Me.GetHero().Hp = 0;
             Assert.Contains("Name: SVR-2487 has fallen", Scenes.Commands("wait 1\nshow"));
             Assert.True(TimeSchedule.Me.GetIsTimeOut());
             Assert.Empty(Logs.Errors(() => Scenes.Commands("click Canvas/DeadPanel/NormalResurgence\nwait 1")));
             Assert.DoesNotContain("DeadPanel", Scenes.Commands("show"));
             Assert.Equal(10, PlayerData.Me.GetHero().DeadInfo.DeleteHp);
-            Assert.True(PlayerData.Me.GetHero().Hp > 0);
+            Assert.Equal(90, PlayerData.Me.GetHero().Hp);
             Assert.False(TimeSchedule.Me.GetIsTimeOut());
+            // An hour (3600 world seconds) in the rain takes 0.2 HP; the healed internal injury takes no more.
+            Scenes.Commands("wait 18");
+            Assert.Equal(89.8, PlayerData.Me.GetHero().Hp, 3);
         }
     }
 }
