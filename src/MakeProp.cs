@@ -10,7 +10,8 @@ public class MakeProp : MonoBehaviour {
     /// <summary>
     /// 制作道具: takes the materials, food and vigor (none with 熟能生巧) and puts the made item
     /// into the bag. A recipe with target_equip_disp_id makes one of its three grades, drawn by
-    /// target_rand, or by target_rand_pay5 once 初级铁匠铺 is bought.
+    /// target_rand, or by target_rand_pay5 once 初级铁匠铺 is bought; every grade counts for the
+    /// crafting tasks (type 5) as the recipe's item.
     /// </summary>
     public static void ToMakeProp(int MakeID)
     {
@@ -55,6 +56,7 @@ public class MakeProp : MonoBehaviour {
         {
             BackpackModule.PutInBackpack(Prop);
         }
+        TaskbarModule.UpdateTaskbarState_Type5(MakeDef.disp_type, MakeDef.disp_id, 1);
 
         Dictionary<string, int> MakeTimesDic = PlayerData.Me.GetPropMakeTimesDic();
         if (MakeTimesDic.ContainsKey(string.Empty + MakeID))

@@ -50,13 +50,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheSmithyForgesAStoneKnifeAndShowsTheLockedRecipe()
+        public void TheSmithyForgesAStoneKnifeForItsTaskAndShowsTheLockedRecipe()
         {
             Scenes.Continue("homebuilder");
             Scenes.Commands(GoHome + "\nclick Canvas/HomePanel/Image/BuildList/4_1004/Image\nwait 1\nclick Canvas/SmithyPanel/Center/Right/Button\nwait 1");
             int knives = BackpackModule.GetPropNum(102, 10002) + BackpackModule.GetPropNum(102, 10006) + BackpackModule.GetPropNum(102, 10007);
             Assert.Equal(2, knives);
             Assert.Equal(37, BackpackModule.GetPropNum(3, 10001));
+            Assert.Equal(1, PlayerData.Me.GetTaskbarDic()["6"].FinishNum);
+            Assert.Equal(2, PlayerData.Me.GetTaskbarDic()["6"].FinishState);
             string screen = Scenes.Commands("click Canvas/SmithyPanel/" + Recipes + "8\nwait 1\nshow");
             Assert.Contains("Name: Spear", screen);
             Assert.Contains("Text: Upgrade needed", screen);
