@@ -16,10 +16,11 @@ public class Hero : MonoBehaviour
 {
     //角色选择
     /// <summary>
-    /// 创建主角: the chosen role with its full HP, vigor and satiety.
+    /// 创建主角: the chosen role with its full HP, vigor and satiety, in a new game's state.
     /// </summary>
     public static void CreateHero(int RoleID, string Name)
     {
+        PlayerData.Me.NewGameData();
         HeroInfo hero = PlayerData.Me.GetHero();
         hero.ID = RoleID;
         hero.Name = Name;

@@ -89,10 +89,11 @@ public class PlayerData
     }
 
     /// <summary>
-    /// The state of a game not yet begun: an empty slot starts from it (Hero.CreateHero and
-    /// EnterGameModule.CreateGame fill it), and a slot loads over it.
+    /// The state of a game not yet begun: an empty slot starts from it (Hero.CreateHero sets it
+    /// anew, as the title screen grants its awards into the state held, and fills it with
+    /// EnterGameModule.CreateGame), and a slot loads over it.
     /// </summary>
-    private void NewGameData()
+    public void NewGameData()
     {
         hero = new HeroInfo();
         explorationSchedule = new ExplorationSchedule();

@@ -84,14 +84,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnEmptySlotChosenAndEnteredGoesToTheHeroChoice()
+        public void AnEmptySlotChosenAndEnteredStartsANewGameWithEachLaunchAwardOnce()
         {
-            Scenes.Fresh("Android", "explorer");
+            string saves = Scenes.Configure("Android", "explorer");
+            string file = Path.Combine(saves, "FileSave", "FileSave.txt");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("\"Cumulative\":1", "\"Cumulative\":3"));
+            Example.GameStart.BuildScene();
             string screen = Scenes.Commands(Title + "Start\nclick Canvas/ReadSavePanel/SaveFile/2\nclick Canvas/ReadSavePanel/Into\nwait 1\nshow");
             Assert.Equal(1, PlayerData.Me.GetReadSaveID());
             Assert.Contains("\n  SelectPeoplePanel\n", screen);
             Assert.DoesNotContain("ReadSavePanel", screen);
             Assert.DoesNotContain("StartUIPanel", screen);
+            Scenes.Commands("click Canvas/SelectPeoplePanel/True\nwait 1\nclick Canvas/StoryPanel/Pass\nwait 1");
+            Assert.Equal(1, BackpackModule.GetPropNum(100, 1));
         }
 
         [Fact]
