@@ -32,11 +32,15 @@ public class IAPExample : MonoBehaviour
     }
 
     /// <summary>
-    /// 购买商品: the request goes to the App Store; the grant comes only from its confirmation.
+    /// 购买商品: the request goes to the App Store while PayStateHintPanel shows it pending; the
+    /// grant comes only from its confirmation. The App Store that is not here answers every
+    /// request unpaid, as a failed payment.
     /// </summary>
     public void BuyCommodity(string productId)
     {
         Debug.Log("App Store purchase requested: " + productId);
+        LoadPanel.AddPanel("PayStateHintPanel");
+        PayStateHintPanel.Me.SetIsPayFail(string.Empty);
     }
 
     /// <summary>

@@ -143,17 +143,31 @@ namespace Game.Tests
             Assert.Contains("Diamond\n            Num: 470", Scenes.Commands("show"));
         }
 
-        [Theory]
-        [InlineData("Android")]
-        [InlineData("IPhonePlayer")]
-        public void AMoneyPurchaseIsOnlyARequestThatStaysUnpaid(string platform)
+        /// <summary>Buys 300 diamonds for money on the platform; returns the screen after the confirmation.</summary>
+        static string BuyDiamonds(string platform)
         {
             Scenes.Fresh(platform, "shopper");
             Scenes.Commands(Title + "Start\nclick Canvas/ReadSavePanel/Into\nwait 1\n" + Shop + Tab + "5\nwait 1\nclick Canvas/ShopPanel/Content/8/Scroll View/Viewport/Content/2");
             Assert.Contains("Text: Spend 30 yuan on 300 diamonds x1?", Scenes.Commands("show"));
-            Assert.DoesNotContain("ConfirmedUI", Scenes.Commands(Confirm + "\nshow"));
+            string screen = Scenes.Commands(Confirm + "\nshow");
+            Assert.DoesNotContain("ConfirmedUI", screen);
             Assert.Equal(500, Property.Diamond);
             Assert.Equal(0, PurchaseDropModule.GetBuyNum((int)ShopType_Code.RechargeShop, 2));
+            return screen;
+        }
+
+        [Fact]
+        public void AMoneyPurchaseIsOnlyARequestThatStaysUnpaid()
+        {
+            Assert.DoesNotContain("PayStateHintPanel", BuyDiamonds("Android"));
+        }
+
+        [Fact]
+        public void OnIPhoneAMoneyPurchaseShowsTheFailedPaymentAndCloses()
+        {
+            Assert.Contains("\n  PayStateHintPanel\n    Text: Payment failed: \n", BuyDiamonds("IPhonePlayer"));
+            Assert.DoesNotContain("PayStateHintPanel", Scenes.Commands("click Canvas/PayStateHintPanel\nwait 1\nshow"));
+            Assert.Equal(500, Property.Diamond);
         }
 
         [Fact]
