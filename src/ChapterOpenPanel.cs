@@ -117,12 +117,12 @@ public class ChapterOpenPanel : MonoBehaviour {
             {
                 if (instanceIDList.Contains(ChapterDef.open_condition_instance_id[nIndex]))
                 {
-                    OpenCondition.FindChild("" + (nIndex + 1)).GetComponent<Text>().text = "" + ChapterDef.open_condition_instance_desc[nIndex];
+                    OpenCondition.FindChild("" + (nIndex + 1)).GetComponent<Text>().text = "" + DescFormat.GetDesc(ChapterDef.open_condition_instance_desc[nIndex]);
                 }
                 else
                 {
                     IsCanOpen = false;
-                    OpenCondition.FindChild("" + (nIndex + 1)).GetComponent<Text>().text = "<color=#ab0e0e>" + ChapterDef.open_condition_instance_desc[nIndex] + "</color>";
+                    OpenCondition.FindChild("" + (nIndex + 1)).GetComponent<Text>().text = "<color=#ab0e0e>" + DescFormat.GetDesc(ChapterDef.open_condition_instance_desc[nIndex]) + "</color>";
                 }
             }
         }
