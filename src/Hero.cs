@@ -16,10 +16,11 @@ public class Hero : MonoBehaviour
 {
     //角色选择
     /// <summary>
-    /// 创建主角: the chosen role with its full HP, vigor and satiety.
+    /// 创建主角: the chosen role with its full HP, vigor and satiety, in a new game's state.
     /// </summary>
     public static void CreateHero(int RoleID, string Name)
     {
+        PlayerData.Me.NewGameData();
         HeroInfo hero = PlayerData.Me.GetHero();
         hero.ID = RoleID;
         hero.Name = Name;
@@ -59,10 +60,12 @@ public class Hero : MonoBehaviour
 
     /// <summary>
     /// 继续移动: after a panel that stopped the hero closes (a move event, a fight, revival), the
-    /// walk goes on if the hero was still on the way across the world map.
+    /// walk goes on if the hero was still on the way across the world map. The life states are
+    /// worked out again, as DeadPanel's revival sets the life values and injuries by hand.
     /// </summary>
     public static void SetMoveState()
     {
+        InitLiftAttrrib();
         HeroMoveState MoveState = PlayerData.Me.GetHero().MoveState;
         if (MoveState.MapID == 100 && MoveState.StartPlaceID != MoveState.DestinationID)
         {
