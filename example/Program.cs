@@ -214,7 +214,8 @@ namespace Example
 
         public static void Wait(float seconds)
         {
-            for (int i = 0; i < Frames(seconds) && !Application.isQuitting; i++) EngineHost.Frame();
+            int frames = Frames(seconds);
+            for (int i = 0; i < frames && !Application.isQuitting; i++) EngineHost.Frame();
         }
 
         static int Frames(float seconds)
