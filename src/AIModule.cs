@@ -229,8 +229,8 @@ public class AIModule: MonoBehaviour
 
 		if (FindWayCallBack != null)// 否是否找到done完成调用delegate回调
 		{
-			// This always reports true, whatever Path holds.
-			FindWayCallBack(Path, true);
+			// Reports true only when Path holds a route.
+			FindWayCallBack(Path, Path != null);
 		}
 	}
 
