@@ -126,11 +126,15 @@ public class ChapterOpenPanel : MonoBehaviour {
                 }
             }
         }
-        // A special condition only hides the "none" text; it is never checked against the
+        // A special condition hides the "none" text; it is checked against the
         // passed-event list.
         if (ChapterDef.open_condition_spe_id != 0)
         {
             isNull = false;
+            if (!spePassList.Contains(ChapterDef.open_condition_spe_id))
+            {
+                IsCanOpen = false;
+            }
         }
         if(isNull == true)
         {
