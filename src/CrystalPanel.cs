@@ -36,12 +36,12 @@ public class CrystalPanel : MonoBehaviour
 
     public void Init(FunctionBuild info)
     {
-        // Attributes are recomputed before durability is read, so the stored Durable matches the
-        // current level's maximum.
+        // Attributes are recomputed before durability is read, so the stored Durable is checked
+        // against the current level's maximum.
         BuildGenerate.RetSetBuidAttrib(info);
-        // Durability is reset to full on every Init, including the one run after an upgrade
+        // Durability is capped at the maximum on every Init, including the one run after an upgrade
         // finishes.
-        info.Durable = (int)BuildGenerate.GetBuildAttrib(info, 1);
+        info.Durable = Mathf.Min(info.Durable, (int)BuildGenerate.GetBuildAttrib(info, 1));
         LvUpSliderImage.transform.parent.gameObject.SetActive(false);
         this.transform.FindChild("Title").GetComponent<Text>().text = DescFormat.GetDesc(CSV.device_def.Get(info.ID).device_name);
         LvUpTime = CSV.device_def.Get(info.ID).upgrade_time;

@@ -77,6 +77,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ADamagedCrystalStaysDamagedWhenItsPanelOpens()
+        {
+            Scenes.Continue("homebuilder");
+            BuildGenerate.GetFunctionBuild(1006).Durable = 40;
+            string screen = Scenes.Commands(GoHome + "\nclick Canvas/HomePanel/Image/BuildList/6_1006/Image\nwait 1\nshow");
+            Assert.Contains("Text: 40%", screen);
+            Assert.Equal(40, BuildGenerate.GetFunctionBuild(1006).Durable);
+        }
+
+        [Fact]
         public void ABrokenWorkbenchIsRepairedWithWood()
         {
             Scenes.Continue("homebuilder");
