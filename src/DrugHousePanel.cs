@@ -304,7 +304,9 @@ public class DrugHousePanel : MonoBehaviour
         {
             // Clears the highlight on the old row, which is found by its numeric name under the
             // same parent, before moving the highlight to the clicked row.
-            btn.transform.parent.FindChild("" + ClickPropID).FindChild("Click").gameObject.SetActive(false);
+            Transform oldRow = btn.transform.parent.FindChild("" + ClickPropID);
+            if (oldRow != null)
+                oldRow.FindChild("Click").gameObject.SetActive(false);
             ClickPropID = int.Parse(btn.name);
             btn.transform.FindChild("Click").gameObject.SetActive(true);
             InitCenter_Right();
