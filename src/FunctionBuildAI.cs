@@ -144,6 +144,7 @@ public class FunctionBuildAI : MonoBehaviour {
 		if(ThisFunctionBuild.Durable>0&&transform.FindChild("Image").GetComponent<Image>().sprite.name=="BuildRuins"){
 			transform.FindChild("Image").GetComponent<Image>().sprite=LoadSprite.GetDevice(string.Empty+DeviceDef.res_id);
 			transform.FindChild("Image").GetComponent<Image>().SetNativeSize();
+			IsDead=false;
 		}
 		// Durability is clamped only after the fill is set, so a negative value can show as an
 		// empty bar for one frame.
