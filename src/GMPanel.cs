@@ -24,6 +24,8 @@ public class GMPanel : MonoBehaviour
 
     int ProgressSpeed;
 
+    private static volatile bool DownCancelled;
+
     /// <summary>
     /// Runs on a thread-pool thread through BeginInvoke; it zips the save folder first so the
     /// upload sends the fresh archive, and returns the upload result.
@@ -45,11 +47,11 @@ public class GMPanel : MonoBehaviour
         //解压UnZipDic文件夹
         //解压之后移动loadpath
         bool issuccess = FtpTest.Me.LoadText("GM_Down", EmaliName);
-        if (issuccess == true)
+        if (issuccess == true && !DownCancelled)
         {
             FileCompression tmp_FC = new FileCompression();
             bool result = tmp_FC.UnZip(GameFilePath.GetZipPath(), GameFilePath.GetUnZipPath(), false);
-            if (result == true)
+            if (result == true && !DownCancelled)
             {
                 //把UnZipDic文件夹移动到文件夹
                 return tmp_FC.MoveFolder(GameFilePath.GetMoveFloderPath(), GameFilePath.GetFileParPath());
@@ -325,6 +327,7 @@ public class GMPanel : MonoBehaviour
         else
         {
             //下载
+            DownCancelled = false;
             DownFileEvent.BeginInvoke(Social.localUser.id, (ar) =>
             {
                 bool tmp_success = DownFileEvent.EndInvoke(ar);
@@ -390,6 +393,7 @@ public class GMPanel : MonoBehaviour
             if(Application.internetReachability == NetworkReachability.NotReachable)
             {
                 UpResult = 2;
+                DownCancelled = true;
                 ResultString = DescFormat.GetWorldStockDesc(728);
             }
 
