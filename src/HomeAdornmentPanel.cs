@@ -467,6 +467,8 @@ public class HomeAdornmentPanel : MonoBehaviour
             {
                 ThisSkinInfo.HomeSkinID = 0;
             }
+            if(HomePanel.Me!=null) //更新主页背景
+                HomePanel.Me.SetHomeMap();
         }
         else
         {
@@ -480,7 +482,12 @@ public class HomeAdornmentPanel : MonoBehaviour
             {
                 ThisSkinInfo.CrystalSkin = 0;
             }
+            if (LoadPanel.PanelIsActive("HomePanel"))
+            {
+                HomePanel.Me.InitBuildList();
+            }
         }
+        Init();
     }
 
     public void OnClickDecorateLeft()
