@@ -75,6 +75,7 @@ public class HomeInvasionFlicker : MonoBehaviour
         }
         else
         {
+            FlickerImage.color = new Color(FlickerImage.color.r, FlickerImage.color.g, FlickerImage.color.b, 1);
             if (HomePanel.Me == null)
                 HintFlicker();
             else
