@@ -443,7 +443,7 @@ public class HomePanel : MonoBehaviour
         // back after RemoveAt so the shifted next entry is not skipped.
         for (int i = 1; i < tempList.Count; i++)
         {
-            if (BuildGenerate.GetFunctionBuildByType(i + 1) != null)
+            if (BuildGenerate.GetFunctionBuildByType(tempList[i] - 999) != null)
             {
                 tempList.RemoveAt(i);
                 i--;
