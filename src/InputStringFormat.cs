@@ -44,7 +44,7 @@ public class InputStringFormat : MonoBehaviour
         if (MaxNum < 0)
             MaxNum = 1000000;
 
-        int inputnum = int.Parse(input.text);
+        int inputnum = GetInputNum(input.text);
 
         if (inputnum + 1 <= MaxNum)
         {
@@ -62,7 +62,7 @@ public class InputStringFormat : MonoBehaviour
     /// <param name="input">Input.</param>
     public static int Input_Delete(InputField input, int MinNum)
     {
-        int inputnum = int.Parse(input.text);
+        int inputnum = GetInputNum(input.text);
 
         if (inputnum - 1 >= MinNum)
         {
@@ -109,7 +109,7 @@ public class InputStringFormat : MonoBehaviour
         if (MaxNum < 0)
             MaxNum = 0;
 
-        int inputnum = int.Parse(input.text);
+        int inputnum = GetInputNum(input.text);
 
         input.text = string.Empty + MaxNum;
 
