@@ -168,9 +168,9 @@ public class LeaderboardPanel : MonoBehaviour {
         }
         else
         {
-            // A failed sign-in retries at once with no limit; only the 30 second overlay timeout
-            // in Update ends the wait on screen.
-            Social.localUser.Authenticate(AuthenticateCallBack);
+            // A failed sign-in is not retried; the overlay can be dismissed, and the 30 second
+            // timeout in Update shows the failure text.
+            isTimeOut = true;
         }
     }
 
