@@ -125,7 +125,7 @@ public class MyIntegralPanel : MonoBehaviour
         HintText.text = DescFormat.GetWorldStockDesc(645);
 
         // 查看排行榜
-        LookLeaderboadBtn.transform.transform.GetComponent<Text>().text = DescFormat.GetWorldStockDesc(646);
+        LookLeaderboadBtn.transform.FindChild("Text").GetComponent<Text>().text = DescFormat.GetWorldStockDesc(646);
 
         // 确定
         TrueBtn.transform.FindChild("Text").GetComponent<Text>().text = DescFormat.GetWorldStockDesc(111);
