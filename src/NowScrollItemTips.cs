@@ -57,9 +57,11 @@ public class NowScrollItemTips : MonoBehaviour, IBeginDragHandler, IEndDragHandl
     {
         //滑动结束时重置状态,判断当前滚动窗停留在哪个位置上.
         isDrag = false;
+        // page is null until InitPage runs with at least one child, so an earlier drag end does nothing.
+        if (page == null)
+            return;
         float posx = rect.horizontalNormalizedPosition;
         int index = 0;
-        // page is null until InitPage runs with at least one child, so an earlier drag end throws.
         float offset = Mathf.Abs(page[index] - posx);
         for (int i = 1; i < page.Length; i++)
         {
@@ -84,6 +86,8 @@ public class NowScrollItemTips : MonoBehaviour, IBeginDragHandler, IEndDragHandl
     }
     private int GetIndex(float posX)
     {
+        if (page == null)
+            return 0;
         int index = 0;
         float offset = Mathf.Abs(page[index] - posX);
         for (int i = 1; i < page.Length; i++)
@@ -106,8 +110,8 @@ public class NowScrollItemTips : MonoBehaviour, IBeginDragHandler, IEndDragHandl
         // stack up past one page.
         if (Mathf.Abs(rect.horizontalNormalizedPosition - targethorizontal) < 0.01f)
         {
-            // The 0.1 and 0.9 bounds keep the target from stepping past the first or last page.
-            if (rect.horizontalNormalizedPosition > 0.1f)
+            // Half-step bounds keep the target from stepping past the first or last page.
+            if (rect.horizontalNormalizedPosition > 0.5f / (childNum - 1))
                 targethorizontal -= (1f / (childNum - 1));
         }
         if (getScrollItemTips != null)
@@ -122,7 +126,7 @@ public class NowScrollItemTips : MonoBehaviour, IBeginDragHandler, IEndDragHandl
     {
         if (Mathf.Abs(rect.horizontalNormalizedPosition - targethorizontal) < 0.01f)
         {
-            if (rect.horizontalNormalizedPosition < 0.9f)
+            if (rect.horizontalNormalizedPosition < 1f - 0.5f / (childNum - 1))
                 targethorizontal += (1f / (childNum - 1));
         }
         if (getScrollItemTips != null)
