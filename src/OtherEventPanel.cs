@@ -68,6 +68,11 @@ public class OtherEventPanel : MonoBehaviour {
     /// </summary>
     List<string> DropInfoList;//掉落的道具信息
 
+    /// <summary>
+    /// Set when a guide-mode win left the creature removal and the drops to the guide button.
+    /// </summary>
+    private bool GuideRewardPending; //指导模式下待移除怪物及发放掉落
+
     
     //故事/遭遇/探索收集 生物
     void Awake()
@@ -89,6 +94,7 @@ public class OtherEventPanel : MonoBehaviour {
             ScenePassModule.EventPass(NowEventID);
             SetEquipInfo();
             DropModule.AddDropProp(DropInfoList);
+            GuideRewardPending = false;
         });
     }
 
@@ -825,6 +831,10 @@ public class OtherEventPanel : MonoBehaviour {
                 ScenePassModule.EventPass(NowEventID);
             }
         }
+        else
+        {
+            GuideRewardPending = true;
+        }
 
         //初始化奖励
         InitReward();
@@ -965,12 +975,13 @@ public class OtherEventPanel : MonoBehaviour {
         {
             // In guide mode, pressing continue stands in for the guide button: it removes the
             // creature and grants the drops first.
-            if (LoadPanel.PanelIsActive("GuidePanel"))
+            if (LoadPanel.PanelIsActive("GuidePanel") && GuideRewardPending)
             {
+                GuideRewardPending = false;
                 Monster.KillMonster(Minfo.ID, Minfo.ModleIndex);
                 ScenePassModule.EventPass(NowEventID);
                 SetEquipInfo();
-                InitReward();
+                DropModule.AddDropProp(DropInfoList);
             }
 
             if (PlayerData.Me.GetRaceDic()[string.Empty + Minfo.ID].RaceModelList[Minfo.ModleIndex].Num > 0)
