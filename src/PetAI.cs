@@ -60,13 +60,17 @@ public class PetAI : MonoBehaviour
         //索敌
         TargetIndex = AIModule.PetFindMonster(ThisPet, MonsterList);
         // While thinking, Update neither moves nor attacks; the path callback resets the state to
-        // none, so with no target found the pet stays idle until FindTarget runs again.
+        // none, and with no target found the search runs again half a second later.
         UnitState = ActionState.thinking;
         if (TargetIndex >= 0)
         {
             Destination = new Point(MonsterList[TargetIndex].x, MonsterList[TargetIndex].y);
             LastFindWayTime = Time.time;
             FindWayThread();
+        }
+        else
+        {
+            Invoke("FindTarget", 0.5f);
         }
     }
     /// <summary>
@@ -209,7 +213,10 @@ public class PetAI : MonoBehaviour
         else
         {
             UnitState = ActionState.none;
-            route.Clear();
+            if (route != null)
+            {
+                route.Clear();
+            }
             FindTarget();
         }
     }
@@ -242,7 +249,10 @@ public class PetAI : MonoBehaviour
         else
         {
             UnitState = ActionState.none;
-            route.Clear();
+            if (route != null)
+            {
+                route.Clear();
+            }
             FindTarget();
         }
     }
@@ -298,7 +308,7 @@ public class PetAI : MonoBehaviour
                 if (CSV.pet_def.Get(ThisPet.ID).home_attack_type == 2)
                 {
                     double distance = GetSceneInfo.GetDistance(new Vector2(ThisPet.x, ThisPet.y), new Vector2(MonsterList[TargetIndex].x, MonsterList[TargetIndex].y));
-                    if (distance < PetData.GetBaseAttrib(ThisPet.ID, PetAttrib.吸收范围))
+                    if (MonsterList[TargetIndex].Hp > 0 && distance < PetData.GetBaseAttrib(ThisPet.ID, PetAttrib.吸收范围))
                     {
                         AttDamge(TargetIndex);
                     }
