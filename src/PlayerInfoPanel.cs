@@ -842,7 +842,7 @@ public class PlayerInfoPanel : MonoBehaviour   //玩家属性面板
     {
         int EquipIndex = int.Parse(btn.name);//装备格子ID
         // An empty slot (ID 0) only shows a hint.
-        if (hero.EquipArray[EquipIndex].ID != 0)
+        if (hero.EquipArray[EquipIndex] != null && hero.EquipArray[EquipIndex].ID != 0)
         {
             ClickEquipIndex = EquipIndex;
             LoadPanel.AddPanel("PropInfoPanel");
