@@ -108,6 +108,7 @@ public class PropInfoPanel : MonoBehaviour {
         ThisPet = p;
         IsShowAttribProp = false;
         IsShowHomePet = true;
+        PropEquipped = false;
         IsInBag = false;
         propType = (int)PROP_TYPE.PET;
         propID = p.ID;
