@@ -126,7 +126,7 @@ public class ReadSavePanel : MonoBehaviour {
             PlayerData.Me.GetFileList()[PlayerData.Me.GetReadSaveID()] = "0";
             string[] strArray = PlayerData.Me.UseFileList.Split('|');
             strArray[PlayerData.Me.GetReadSaveID()] = PlayerData.Me.GetReadSaveID() + "";
-            String.Join("|", strArray);
+            PlayerData.Me.UseFileList = String.Join("|", strArray);
             InitFileList();
             PlayerData.Me.SaveFile();
         }
