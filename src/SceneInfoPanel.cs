@@ -110,8 +110,8 @@ public class SceneInfoPanel : MonoBehaviour {
                 Btn.transform.FindChild("Text").GetComponent<Text>().text = DescFormat.GetWorldStockDesc(167);
             }
         }
-        // Each Init adds another listener, so calling Init more than once on the same panel runs
-        // OnClickBtn once per call.
+        // Each Init replaces the previous listener, so OnClickBtn runs once per click.
+        Btn.onClick.RemoveListener(OnClickBtn);
         Btn.onClick.AddListener(OnClickBtn);
     }
 

@@ -33,6 +33,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheGuideGoesOneStepForEachPlaceTapped()
+        {
+            Scenes.Fresh();
+            Scenes.Commands(NewGame + "\nclick Canvas/WorldMapPanel/Fog/1\nwait 1\nclick Canvas/ChapterSceneListPanel/SceneList/Viewport/Content/1001/Button\nwait 1");
+            Assert.Contains("Text: Here is the place info.", Scenes.Commands("show"));
+            Assert.Contains("Text: Tap to enter.", Scenes.Commands("click Canvas/SceneInfoPanel/Button\nwait 1\nshow"));
+        }
+
+        [Fact]
         public void AGameQuitIsContinuedFromTheSaveSlotScreen()
         {
             string saves = Scenes.Fresh();
