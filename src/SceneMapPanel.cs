@@ -558,7 +558,8 @@ public class SceneMapPanel : MonoBehaviour {
 		if(SpecialPropUseUI.gameObject.activeSelf)
 		{
 			int MonsterID = (int)CSV.item_auxiliary_def.Get(hero.heroState.ElfballID).type_para1;
-			if(Event.event_target == MonsterID)
+			if(Event.event_target == MonsterID
+				&& PlayerData.Me.GetRaceDic()[RaceInstanceID+""].RaceModelList[int.Parse(btn.transform.parent.name)].Num > 0)
 			{
 				Pet pet = PetData.CreatPet((int)CSV.item_auxiliary_def.Get(hero.heroState.ElfballID).type_para2);
 				if(pet!= null)
