@@ -41,7 +41,8 @@ public class SuspensionMove : MonoBehaviour {
 
             if (Time.time - WaitST > WaitTime) {
                 // Only a notice whose target is at or above MaxY (names 0 and 1) ever fires the
-                // callback. It fires on every frame after the wait, and name 1 is never destroyed.
+                // callback. It fires once after the wait: the callback renames name 1 to 0, so the
+                // notice is destroyed in the same frame.
                 if (transform.localPosition.y >= MaxY) {
                     if (SuspensionMoveEvent != null) {
                         SuspensionMoveEvent();
