@@ -57,10 +57,9 @@ public class TaskbarModule : MonoBehaviour {
                 else {
                     TaskbarNature tBar = new TaskbarNature();
                     tBar.TaskbarID = TaskID;
-                    // A new entry starts at 1 whatever propNum is, unlike type 5 which starts at
-                    // propNum. With FinishState left at its default it is only finished here if
-                    // that default is 1.
-                    tBar.FinishNum = 1;
+                    // A new entry starts at propNum, like type 5. With FinishState left at its
+                    // default it is only finished here if that default is 1.
+                    tBar.FinishNum = propNum;
                     taskbar[string.Empty + TaskID] = tBar;
                 }
 
@@ -297,6 +296,9 @@ public class TaskbarModule : MonoBehaviour {
                         return false;
                     }
                 }
+                else {
+                    return false;
+                }
             }
         }
 
@@ -307,9 +309,12 @@ public class TaskbarModule : MonoBehaviour {
     public static bool IsHaveFinishTask() {
         Dictionary<string, TaskbarNature> taskbar = PlayerData.Me.GetTaskbarDic();
         int OpenTips = GetOpenTips();
+        if (OpenTips == 0) {
+            OpenTips = CSV.achievement_role_def.ms_table.Count;
+        }
 
         // Scans chapters 1 up to the open chapter by ID, so it relies on chapter IDs being
-        // consecutive from 1. When every chapter is done, OpenTips is 0 and this returns false.
+        // consecutive from 1. When every chapter is done, it scans all chapters.
         for (int i = 1; i <= OpenTips; i++) {
             CSV.achievement_role_def csv = CSV.achievement_role_def.Get(i);
             if (csv != null) {

@@ -239,6 +239,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheGoalsButtonShowsARewardLeftWhenEveryChapterIsDone()
+        {
+            Scenes.Continue("explorer");
+            foreach (TaskbarNature task in PlayerData.Me.GetTaskbarDic().Values) task.FinishState = 3;
+            PlayerData.Me.GetTaskbarDic()["3"].FinishState = 2;
+            string screen = Scenes.Commands("click Canvas/MainPanel/RightDown/Achievement\nwait 1\nclick Canvas/AchievementPanel/Ret\nwait 1\nshow");
+            Assert.Contains("Achievement\n        Image\n", screen);
+        }
+
+        [Fact]
         public void ALanguageChosenInTheSettingsChangesTheTextsOfTheOpenPanels()
         {
             Scenes.Continue("explorer");
