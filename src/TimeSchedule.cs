@@ -194,7 +194,7 @@ public class TimeSchedule : MonoBehaviour {
         // St only advances when at least one whole unit passes, so fractions build up over frames
         // instead of being lost.
         if ((long)((long)(Et - St) * TimePassVaule * TimeSpeedPara * UITimeSpeedPara) > 0) {
-            IWorldInfo.WorldTime = "" + (long)(long.Parse(IWorldInfo.WorldTime) + (long)(Et - St) * TimePassVaule * TimeSpeedPara * UITimeSpeedPara);
+            IWorldInfo.WorldTime = "" + (long.Parse(IWorldInfo.WorldTime) + (long)((long)(Et - St) * TimePassVaule * TimeSpeedPara * UITimeSpeedPara));
             string[] times = TimeFormat.GetTimeFormat_2(long.Parse(IWorldInfo.WorldTime), "日时分", "|").Split('|');
             int day = int.Parse(times[0]);
             if (day != IUpdateInfo.LastUpdateDay) {

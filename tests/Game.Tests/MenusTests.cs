@@ -239,6 +239,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheWorldClockRunsOnYearsIntoTheGame()
+        {
+            Scenes.Continue("explorer");
+            // Past 2^27 seconds a float sum rounds each frame's seconds away.
+            PlayerData.Me.GetWorldInfo().WorldTime = "200000000";
+            Scenes.Commands("wait 5");
+            Assert.True(long.Parse(PlayerData.Me.GetWorldInfo().WorldTime) > 200000000);
+        }
+
+        [Fact]
         public void TheGoalsButtonShowsARewardLeftWhenEveryChapterIsDone()
         {
             Scenes.Continue("explorer");
