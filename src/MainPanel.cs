@@ -118,7 +118,7 @@ public class MainPanel : MonoBehaviour
         Guide_112 = transform.FindChild("Guide_112").GetComponent<Button>();
         Guide_103 = transform.FindChild("Guide_103");
 
-        hero = PlayerData.Me.GetHero() as HeroInfo;
+        hero = PlayerData.Me.GetHero();
         WorldInfor = PlayerData.Me.GetWorldInfo() as WorldBaseInfo;
         hInvasionInfo = PlayerData.Me.GethomeInvasion() as HomeInvasionInfo;
         fullMoon = PlayerData.Me.GetFullMoon() as FullMoon;
