@@ -109,8 +109,6 @@ public class InputStringFormat : MonoBehaviour
         if (MaxNum < 0)
             MaxNum = 0;
 
-        int inputnum = GetInputNum(input.text);
-
         input.text = string.Empty + MaxNum;
 
         return MaxNum;
