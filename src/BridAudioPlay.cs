@@ -47,7 +47,7 @@ public class BridAudioPlay : MonoBehaviour {
 						{
 							Destroy(this.gameObject);
 						}
-						long time = (long.Parse(WorldInfo.WorldTime) % 86400);	//当前时间
+						long time = (long.Parse(WorldInfo.WorldTime) % Constant.DAY_SECOND);	//当前时间
 						// Starts once time of day is within 100 seconds after NextPlayTime, e.g.
 						// 1200 to 1299; after that it replays whenever the clip stops.
 						if( (time >= NextPlayTime && time - NextPlayTime< 100) || IsStart)  //播放间隔时间小于100秒

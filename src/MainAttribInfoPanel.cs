@@ -329,7 +329,7 @@ public class MainAttribInfoPanel : MonoBehaviour
 		Type_1.FindChild("Desc_1").gameObject.SetActive(false);
 		Type_1.FindChild("Desc_2").gameObject.SetActive(true);
 		// World time is in seconds, so dividing by 86400 gives the whole day count.
-		string WorldTimeText = string.Format(DescFormat.GetWorldStockDesc(30), long.Parse(WorldInfor.WorldTime) / 86400)
+		string WorldTimeText = string.Format(DescFormat.GetWorldStockDesc(30), long.Parse(WorldInfor.WorldTime) / Constant.DAY_SECOND)
 			+ "      " + TimeFormat.GetTimeFormat_1(long.Parse(WorldInfor.WorldTime), "时分");
 
 		season seasonData = season.Get(WorldInfor.SeasonID);
@@ -494,7 +494,7 @@ public class MainAttribInfoPanel : MonoBehaviour
 		}
 		else if (m_AttribType == 7)
 		{
-			string WorldTimeText = string.Format(DescFormat.GetWorldStockDesc(30), long.Parse(WorldInfor.WorldTime) / 86400)
+			string WorldTimeText = string.Format(DescFormat.GetWorldStockDesc(30), long.Parse(WorldInfor.WorldTime) / Constant.DAY_SECOND)
 			+ "    " + TimeFormat.GetTimeFormat_1(long.Parse(WorldInfor.WorldTime), "时分");
 			Type_1.FindChild("Info/Text").GetComponent<Text>().text = WorldTimeText;
 		}

@@ -999,7 +999,7 @@ public class MainPanel : MonoBehaviour
             long NowTimes = long.Parse(WorldInfor.WorldTime);
             // WorldTime is a count of game seconds. Taking it modulo 86400 gives the seconds into
             // the current day, and dividing by 3600 gives the hour from 0 to 23.
-            long Hour = (NowTimes % 86400) / 3600;
+            long Hour = (NowTimes % Constant.DAY_SECOND) / 3600;
             if (Hour == ThisExplorationSchedule.Sunshine_Hour)
             {
                 string TimeString = TimeFormat.GetTimeFormat_2(0, "时分", string.Empty);
@@ -1011,14 +1011,14 @@ public class MainPanel : MonoBehaviour
                 long time = 0;
                 if (Hour < ThisExplorationSchedule.Sunshine_Hour)
                 {
-                    time = ThisExplorationSchedule.Sunshine_Hour * 3600 - (NowTimes % 86400);
+                    time = ThisExplorationSchedule.Sunshine_Hour * 3600 - (NowTimes % Constant.DAY_SECOND);
                 }
                 else
                 {
                     // The sunshine hour has passed today, so this counts to the same hour
                     // tomorrow. For example, with Sunshine_Hour 12 at 15:00 (54000 s) it gives
                     // 86400 - 54000 + 43200 = 75600 s.
-                    time = 86400 - (NowTimes % 86400) + ThisExplorationSchedule.Sunshine_Hour * 3600;
+                    time = Constant.DAY_SECOND - (NowTimes % Constant.DAY_SECOND) + ThisExplorationSchedule.Sunshine_Hour * 3600;
                 }
                 string TimeString = TimeFormat.GetTimeFormat_2(time, "时分", string.Empty);
                 UltravioletRayHintText.text = DescFormat.GetWorldStockDesc(673) + TimeString;

@@ -278,7 +278,7 @@ public class StoryPanel : MonoBehaviour
         AudioPanel.Me.StopOtherSound();
         // The save slot label is "Survivor-" plus whole days of world time (WorldTime in seconds,
         // 86400 per day) and the local time; WorldTime must be an integer string.
-        PlayerData.Me.GetFileList()[PlayerData.Me.GetReadSaveID()] = "Survivor-" + long.Parse(PlayerData.Me.GetWorldInfo().WorldTime) / 86400 + "," + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+        PlayerData.Me.GetFileList()[PlayerData.Me.GetReadSaveID()] = "Survivor-" + long.Parse(PlayerData.Me.GetWorldInfo().WorldTime) / Constant.DAY_SECOND + "," + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
         AddTextProp();
         LoadPanel.ClosePanel(name);
     }
@@ -297,7 +297,7 @@ public class StoryPanel : MonoBehaviour
             GSystem.IsCanPassStory = true;
             EnterGameModule.CreateGame();
             AudioPanel.Me.StopOtherSound();
-            PlayerData.Me.GetFileList()[PlayerData.Me.GetReadSaveID()] = "Survivor-" + long.Parse(PlayerData.Me.GetWorldInfo().WorldTime) / 86400 + "," + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            PlayerData.Me.GetFileList()[PlayerData.Me.GetReadSaveID()] = "Survivor-" + long.Parse(PlayerData.Me.GetWorldInfo().WorldTime) / Constant.DAY_SECOND + "," + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             AddTextProp();
             LoadPanel.ClosePanel(name);
         }

@@ -53,7 +53,7 @@ public class UltravioletCollectorPanel : MonoBehaviour {
         CenterTrans.FindChild("1").GetComponent<Text>().text = DescFormat.GetDesc(CSV.riddle_def.Get(4).riddle_desc);
         // WorldTime is a count of seconds; modulo 86400 keeps the time of day and dividing by 3600
         // gives the hour 0–23, e.g. 117000 % 86400 = 30600, / 3600 = 8.
-        long Hour = long.Parse(WorldInfor.WorldTime) % 86400 / 3600;
+        long Hour = long.Parse(WorldInfor.WorldTime) % Constant.DAY_SECOND / 3600;
 
 
         CenterTrans.FindChild("2").GetComponent<Text>().text = DescFormat.GetWorldStockDesc(290) + TimeFormat.GetTimeFormat_1(long.Parse(WorldInfor.WorldTime), "时分", ":");
@@ -84,7 +84,7 @@ public class UltravioletCollectorPanel : MonoBehaviour {
     void InitSecondaryUI() {
         SecondaryUITrans.gameObject.SetActive(true);
         SecondaryUITrans.FindChild("Title").GetComponent<Text>().text = DescFormat.GetWorldStockDesc(292);
-        long Hour = long.Parse(WorldInfor.WorldTime) % 86400 / 3600;
+        long Hour = long.Parse(WorldInfor.WorldTime) % Constant.DAY_SECOND / 3600;
         string text = string.Empty;
         // Only -1 is tested here, while the main text treats any negative value as not collected.
         if (ThisExplorationSchedule.CollectSunshine_Hour == -1)
@@ -101,7 +101,7 @@ public class UltravioletCollectorPanel : MonoBehaviour {
     }
     void OnClickCollect()
     {
-        long Hour = long.Parse(WorldInfor.WorldTime) % 86400 / 3600;
+        long Hour = long.Parse(WorldInfor.WorldTime) % Constant.DAY_SECOND / 3600;
 
         // Collecting is only allowed from hour 8 through hour 15 inclusive; outside that range
         // only a hint is shown and no confirmation opens.
@@ -159,7 +159,7 @@ public class UltravioletCollectorPanel : MonoBehaviour {
         // Runs every frame so the clock and the status line follow WorldTime; this repeats the
         // text logic in Init.
         CenterTrans.FindChild("2").GetComponent<Text>().text = DescFormat.GetWorldStockDesc(290) + TimeFormat.GetTimeFormat_1(long.Parse(WorldInfor.WorldTime), "时分", ":");
-        long Hour = long.Parse(WorldInfor.WorldTime) % 86400 / 3600;
+        long Hour = long.Parse(WorldInfor.WorldTime) % Constant.DAY_SECOND / 3600;
         string IsCollect = string.Empty;
 
         if (ThisExplorationSchedule.CollectSunshine_Hour >= 0)
