@@ -90,12 +90,20 @@ public class OtherEventPanel : MonoBehaviour {
         // This button does both later, once the guide step is clicked.
         Guide_15.onClick.AddListener(() => {
             GuidePanel.Me.OnClickGuide(Guide_15.transform.position);
-            Monster.KillMonster(Minfo.ID, Minfo.ModleIndex);
-            ScenePassModule.EventPass(NowEventID);
-            SetEquipInfo();
-            DropModule.AddDropProp(DropInfoList);
-            GuideRewardPending = false;
+            GiveGuideReward();
         });
+    }
+
+    /// <summary>
+    /// Removes the creature and grants the drops that a guide-mode win left pending.
+    /// </summary>
+    void GiveGuideReward()
+    {
+        GuideRewardPending = false;
+        Monster.KillMonster(Minfo.ID, Minfo.ModleIndex);
+        ScenePassModule.EventPass(NowEventID);
+        SetEquipInfo();
+        DropModule.AddDropProp(DropInfoList);
     }
 
     /// <summary>
@@ -977,11 +985,7 @@ public class OtherEventPanel : MonoBehaviour {
             // creature and grants the drops first.
             if (LoadPanel.PanelIsActive("GuidePanel") && GuideRewardPending)
             {
-                GuideRewardPending = false;
-                Monster.KillMonster(Minfo.ID, Minfo.ModleIndex);
-                ScenePassModule.EventPass(NowEventID);
-                SetEquipInfo();
-                DropModule.AddDropProp(DropInfoList);
+                GiveGuideReward();
             }
 
             if (PlayerData.Me.GetRaceDic()[string.Empty + Minfo.ID].RaceModelList[Minfo.ModleIndex].Num > 0)
