@@ -267,7 +267,7 @@ public class LeaderboardPanel : MonoBehaviour {
     {
         HelpUI.gameObject.SetActive(true);
         HelpUI.FindChild("Title").GetComponent<Text>().text = DescFormat.GetWorldStockDesc(402);//排行榜提示
-        HelpUI.FindChild("Desc").GetComponent<Text>().text = DescFormat.GetWorldStockDesc(402);
+        HelpUI.FindChild("Desc").GetComponent<Text>().text = DescFormat.GetWorldStockDesc(408);
     }
 
     /// <summary>

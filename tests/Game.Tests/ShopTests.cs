@@ -67,6 +67,8 @@ namespace Game.Tests
             screen = Scenes.Commands("click Canvas/LeaderboardPanel/Tips/2\nwait 3\nshow");
             Assert.Contains("3: Animals caught", screen);
             Assert.Contains("Info\n        1: Not ranked\n        2: Local user\n        3: 0\n", screen);
+            screen = Scenes.Commands("click Canvas/LeaderboardPanel/Help\nwait 1\nshow");
+            Assert.Contains("Title: Help\n      Desc: Players are ranked by days survived", screen);
         }
 
         [Fact]
