@@ -782,10 +782,10 @@ public class ShopPanel : MonoBehaviour {
             ItemTrans.Find("Price/2/2").GetComponent<Text>().text = ShopModule.GetShopInfo(PropType, PropID, 3);//现价
             if (Icon == 0)
             {
-                ItemTrans.Find("Price/1/Image").gameObject.SetActive(false);
-                ItemTrans.Find("Price/1/GoldType").GetComponent<Text>().text = DescFormat.GetWorldStockDesc(412);
-                ItemTrans.Find("Price/1/Image1").gameObject.SetActive(false);
-                ItemTrans.Find("Price/1/GoldType1").GetComponent<Text>().text = DescFormat.GetWorldStockDesc(412);
+                ItemTrans.Find("Price/2/Image").gameObject.SetActive(false);
+                ItemTrans.Find("Price/2/GoldType").GetComponent<Text>().text = DescFormat.GetWorldStockDesc(412);
+                ItemTrans.Find("Price/2/Image1").gameObject.SetActive(false);
+                ItemTrans.Find("Price/2/GoldType1").GetComponent<Text>().text = DescFormat.GetWorldStockDesc(412);
             }
             else
             {
