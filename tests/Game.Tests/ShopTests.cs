@@ -235,6 +235,8 @@ namespace Game.Tests
             string screen = Scenes.Commands("click Canvas/DisplayImagePanel/Ret\n" + Top + "4\nwait 1\nshow");
             Assert.Contains("Title: Wooden Bed Cover", screen);
             Assert.Contains("Left\n            Right\n", screen);
+            string right = "click Canvas/ShopPanel/Content/5/Right/2/Right";
+            Assert.Empty(Logs.Errors(() => Scenes.Commands(right + "\n" + right + "\n" + right)));
         }
 
         [Fact]
