@@ -898,6 +898,11 @@ public class ShopPanel : MonoBehaviour {
             ContentType_5.Find("Right/GoldBtn").gameObject.SetActive(false);
             ContentType_5.Find("Right/DiamonBtn").gameObject.SetActive(false);
             ContentType_5.Find("Right/NormalBtn").gameObject.SetActive(false);//黑市
+            // A skin sold by another route may have hidden these; the black market sells at its price.
+            ContentType_5.Find("Right/GoldTitle").gameObject.SetActive(true);
+            ContentType_5.Find("Right/GoldType").gameObject.SetActive(true);
+            ContentType_5.Find("Right/GoldNum").gameObject.SetActive(true);
+            ContentType_5.Find("Right/Button").gameObject.SetActive(true);
 
             system_mall_function_def LimitTimeContent = system_mall_function_def.Get(ShopID);
             List<string> DropInfo = DropModule.AnalysisDrop(LimitTimeContent.drop_id);

@@ -220,6 +220,8 @@ namespace Game.Tests
             Assert.DoesNotContain(1602, Property.SkinList);
             Assert.Contains("Hint: Note: purchases cannot be refunded!\n            Text: Bought\n", screen);
             Assert.Contains("Text: You already own this. Buy again?", Scenes.Commands("click Canvas/ShopPanel/Content/5/Right/NormalBtn\nshow"));
+            Scenes.Commands("click Canvas/ShopPanel/Content/BuyAgainConfirmedUI/False\n" + Tab + "2\n" + Top + "2\nwait 1");
+            Assert.Contains("Text: Spend 18 yuan on Explorer A Ya x1?", Scenes.Commands("click Canvas/ShopPanel/Content/5/Right/Button\nshow"));
         }
 
         [Fact]
