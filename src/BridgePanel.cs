@@ -242,7 +242,8 @@ public class BridgePanel : MonoBehaviour {
     private void OnClickRepair()
     {
         //吊桥是否在该点
-        if (hero.MoveState.StartPlaceID == -5)
+        // Once the bridge is finished its OK closes the panel wherever the hero is.
+        if (hero.MoveState.StartPlaceID == -5 || IsFinshRepair)
         {
             // After one repair finishes IsFinshRepair stays true for this panel, so further stages
             // need the panel reopened.

@@ -132,6 +132,9 @@ namespace Game.Tests
         public void ATurtleOverTheBridgeIsReachedAndFought()
         {
             Scenes.Continue("bridge");
+            // The built bridge's OK only closes its panel: the hero does not walk back to it.
+            Scenes.Commands("click " + Map + "PlayTips_2/Bridge\nclick Canvas/BridgePanel/Button\nwait 10");
+            Assert.DoesNotContain("BridgePanel", Scenes.Commands("show"));
             Assert.Contains("Title: Reef Turtle", Reach("PlayTips_2/Turtles/1", "TurtlesPanel/Button"));
             Scenes.Commands("click Canvas/TurtlesPanel/Button\nwait 1");
             Assert.Equal(-6, PlayerData.Me.GetHero().MoveState.StartPlaceID);
